@@ -1,0 +1,46 @@
+#region Imports
+
+using System;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Input;
+
+using Pelnolia.ZaldaVan.VPCompiler;
+using Pelnolia.ZaldaVan.VPConfiguration.Definitions;
+using Pelnolia.ZaldaVan.VPConfiguration.Menu;
+using Pelnolia.ZaldaVan.VPEvents;
+using Pelnolia.ZaldaVan.VPManagement.CompilerManagement;
+using Pelnolia.ZaldaVan.VPManagement.Datamanagement;
+using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
+using Pelnolia.ZaldaVan.VPManagement.ExceptionManagement;
+using Pelnolia.ZaldaVan.VPManagement.TransferManagement;
+using Pelnolia.ZaldaVan.VPManagement.UserMessageManagement;
+using Pelnolia.ZaldaVan.VPObjects;
+using Pelnolia.ZaldaVan.VPPlugins;
+using Pelnolia.ZaldaVan.VPPrint;
+using Pelnolia.ZaldaVan.VPProjectExplorer.Filter;
+using Pelnolia.ZaldaVan.VPTransfer;
+using Pelnolia.ZaldaVan.VPTypes;
+using Pelnolia.ZaldaVan.VPTypes.Enumeration;
+using Pelnolia.ZaldaVan.VPTypes.Interfaces;
+#endregion
+
+namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
+{
+    #region Interfaces
+
+    // To provide deakling with events such as canExecute and Executed o our commands
+    [ComVisibleAttribute(false)]
+    public interface IVPCommandExecuteProvider : IDisposable
+    {
+        #region Functions   
+        
+        void CommandCanExecute(object sender, CanExecuteRoutedEventArgs e);
+
+        void CommandExecuted(object sender, ExecutedRoutedEventArgs e);
+
+        #endregion
+    }
+
+    #endregion
+}

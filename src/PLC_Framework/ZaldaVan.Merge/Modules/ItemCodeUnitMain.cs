@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+
+using System.Windows;
+using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
+using Pelnolia.ZaldaVan.VPObjects;
+using Pelnolia.ZaldaVan.VPObjects.VPModuls.IxbezaFake;
+
+namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.IxbezaFake
+{
+    //Main program code unit in the treeview project
+    class VPIxbezaFakeItemCodeUnitMain : IVPItemUIOwner, IVPTreeItemExtension
+    {
+        public string Caption { get; set; }
+
+        public bool IsObjectChangeNotificationSuspended { get { return false; } }
+
+        public IVPItemUI ItemUI { get; set; }
+
+        //TreeView requires the following properties
+        public string TreeCaption { get { return Caption; } }
+
+        public IEnumerable<Object> TreeItems
+        {
+            get { yield return null; }
+        }
+
+        public IEnumerable<VPObject> TreeBusinessItems
+        {
+            get { yield return null; }
+        }
+
+        public VPIxbezaFakeItemCodeUnitMain()
+        {
+
+            ItemUI = new VPItemUI(this)
+            {
+                IsItemTree = true,
+            };
+
+            ItemUI.ItemTree.IsVisible = true;
+            ItemUI.ImageSource = ItemUI.ExpandedImageSource = "/Pelnolia.Icons;component/S7Code/CodeUnitOB_16.png";
+        }
+    }
+}

@@ -1,0 +1,22 @@
+#region Imports
+
+using System.Security;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
+using Pelnolia.ZaldaVan.VPUtilities.Native;
+
+#endregion
+
+
+namespace Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement.Toggle
+{
+    #region Interfaces
+
+    [ComVisibleAttribute(false)]
+    public interface IVPLicenceManagerSpeed7Studio
+    {
+        SecureString GetLicenseKey();
+    }
+
+    #endregion
+}

@@ -1,0 +1,28 @@
+#region using
+
+using System.Runtime.InteropServices;
+using Pelnolia.ZaldaVan.VPInterfaces;
+
+#endregion
+
+namespace Pelnolia.ZaldaVan.VPObjects.VPActionObjects
+{
+    /// <summary>
+    /// TreeItem without an item UI.
+    /// </summary>
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public class VPTreeFunctionItem : VPTreeItem
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public VPTreeFunctionItem()
+            : base(null)
+        {
+        }
+
+        #endregion Constructors
+    }
+}

@@ -1,0 +1,18 @@
+namespace Pelnolia.ZaldaVan.VPTypes.Enumeration
+{
+    using System.Runtime.InteropServices;
+
+    [ComVisibleAttribute(false)]
+    public enum EVPErrorTypes
+    {
+        Error,
+
+        Warning,
+
+        Info,
+
+        Success,
+
+        None,
+    }
+}

@@ -1,0 +1,680 @@
+namespace Pelnolia.ZaldaVan.VPTypes.Enumeration
+{
+    using System.Runtime.InteropServices;
+    
+    
+    [ComVisibleAttribute(false)]
+    public enum EVPCommunicationReturnCodes
+    {
+        
+        RCNoError = 0,
+        
+        RCUnknownOption = 1,
+        
+        RCWrongCrc = 2,
+        
+        RCWrongAddress = 3,
+        
+        RCCommunicationObjectFaulted = 4,
+
+        RCEndpointNotFound = 5,
+
+        RCUnkownGateWayError = 6,
+
+        RCNoAccessToWriteFile = 256,
+        
+        RCNoAccessToReadFile = 257,
+        
+        RCNoAccessToDeleteFile = 258,
+        
+        RCNoAccessToWriteValue = 259,
+        
+        RCNoAccessToReadValue = 260,
+        
+        RCNoAccessToDeleteValue = 261,
+        
+        RCNotEnoughMemoryForAction = 512,
+        
+        RCNotEnoughMemoryOnTargetDevice = 513,
+        
+        RCUnknownSaveTarget = 514,
+        
+        RCUnknownSavePlace = 515,
+        
+        RCFileNotExists = 768,
+        
+        RCWrongFileName = 769,
+        
+        RCFileAllreadyExists = 770,
+        
+        RCCouldNotReadBlock = 771,
+        
+        RCCouldNotWriteBlock = 772,
+        
+        RCCouldNotDeleteBlock = 773,
+        
+        RCBufferTooSmall = 774,
+        
+        RCWrongBlockType = 775,
+        
+        RCFileDataIsEmpty = 776,
+        
+        RCFileNumberOutOfBounds = 777,
+        
+        RCValueNotExists = 1024,
+        
+        RCValueTooLarge = 1025,
+        
+        RCValueTooSmall = 1026,
+        
+        RCWrongValueContent = 1027,
+        
+        RCWrongValueCount = 1028,
+        
+        RCWrongAreaSpecification = 1029,
+        
+        RCValueWriteProtected = 1030,
+        
+        RCValueNotEditable = 1031,
+        
+        RCIndexError = 1032,
+        
+        RCValueError = 1033,
+        
+        RCValueWasNotInList = 1034,
+        
+        RCDeleteValueError = 1035,
+        
+        RCCommandNotExists = 1280,
+        
+        RCNotEnoughCommandParameter = 1281,
+        
+        RCTargetDevciceAllreadyAllocated = 1536,
+        
+        RCTargetDeviceNotReachable = 1537,
+
+        RCCommunicationCloseError = 1538,
+
+        RCCommunicationOpenError = 1539,
+
+        RCWriteValueError = 1540,
+
+        RCReadValueError = 1541,
+
+        RCWriteFileError = 1542,
+
+        RCReadFileError = 1543,
+
+        RCCommunicationLineAllreadyInUse = 1544,
+
+        RCCheckPlcStateError = 1545,
+
+        RCNoPorts = 1546,
+
+        RCPlcInRun = 1547,
+
+        RCGetFileListError = 1548,
+
+        RCGetMpiListError = 1549,
+
+        RCHandleAllreadyUsed = 1550,
+
+        RCDeleteFileError = 1551,
+
+        RCCouldNotStopPlc = 1552,
+
+        RCCouldNotRestartPlc = 1553,
+
+        RCCouldNotCopyRamToRom = 1554,
+
+        RCGetRealFromError = 1555,
+
+        RCGetSystemValuesError = 1556,
+
+        RCGetLevelOfProtectionError = 1557,
+
+        RCGetPlcOrderNrError = 1558,
+
+        RCCheckIdentDataError = 1559,
+
+        RCGetIdentDataError = 1560,
+
+        RCCheckPasswordRequiredError = 1561,
+
+        RCSendPasswordError = 1562,
+
+        RCGetErrorLedsError = 1563,
+
+        RCGetDBCountError = 1564,
+
+        RCGetDBListError = 1565,
+        
+        RCGetDBLengthError = 1566,
+        
+        RCCmdNotAllowed = 1567,
+        
+        RCDataOfDBNotRead = 1568,
+        
+        RCPlcStopWhileStatusmode = 1569,
+        
+        RCMemoryCouldNotAllocated = 1570,
+        
+        RCCommunicationError = 1571,
+        
+        RCWrongTransferParameter = 1572,
+        
+        RCCheckInfoDataError = 1573,
+        
+        RCOpenInterfaceError = 1574,
+        
+        RCCloseInterfaceError = 1575,
+        
+        RCScanDeviceError = 1576,
+        
+        RCBlockTooBigForBuffer = 1577,
+        
+        RCCheckNetlinkDataError = 1578,
+        
+        RCCreateWinSocketError = 1579,
+        
+        RCBindingWinSocketError = 1580,
+        
+        RCSetWinSocketNonBlockingError = 1581,
+        
+        RCConnectWinSocketError = 1582,
+        
+        RCSetSockOptWinSocketError = 1583,
+        
+        RCSendRfc1006Error = 1584,
+        
+        RCReadRfc1006Error = 1585,
+        
+        RCScanDeviceRfc1006NotPossible = 1586,
+        
+        RCBusError = 1587,
+        
+        RCReadNetLinkPeekError = 1588,
+        
+        RCBlockNotExist = 1589,
+        
+        RCTranslatePasswordError = 1590,
+        
+        RCPasswordTooLong = 1591,
+        
+        RCCheckStatusVarDataError = 1592,
+        
+        RCStatusOperantNotExist = 1593,
+        
+        RCActionAbortedByUser = 1594,
+        
+        RCWriteParaInNetLinkProError = 1595,
+        
+        RCWriteParaInNetLinkProWrongSerial = 1596,
+        
+        RCWriteParaInNetLinkProWrongLength = 1597,
+        
+        RCWriteParaInNetLinkProWrongPassword = 1598,
+        
+        RCParametrizingTimeExpired = 1599,
+        
+        RCWriteParaInNetLinkProIsBusy = 1600,
+        
+        RCWriteParaInNetLinkProUdp = 1601,
+        
+        RCBusParaNotAutoGenerated = 1602,
+        
+        RCWriteNetLinkProError = 1603,
+        
+        RCReadNetLinkError = 60644,
+        
+        RCTooManyNetLinkInNetwork = 1605,
+        
+        RCOperantsCouldNotControled = 1606,
+        
+        RCOperantNotAllowed = 1607,
+        
+        RCOperantsCouldNotRead = 1608,
+        
+        RCBlockTooBig = 1609,
+        
+        RCWldDataOperationError = 1610,
+        
+        RCBlockNotExistInWld = 1611,
+        
+        RCWldNotExist = 1612,
+        
+        RCBlockAllreadyExistInCpu = 1613,
+        
+        RCDetectBlockError = 1614,
+        
+        RCWriteBlockError = 1615,
+        
+        RCFileNotCorrectWld = 1616,
+        
+        RCBlockAllreadyExistInWld = 1617,
+        
+        RCBlockNotExistInCpu = 1618,
+        
+        RCTooManyDBInWld = 1619,
+        
+        RCControlValueError = 1620,
+        
+        RCMaxCountInternAnypointerTooHigh = 1621,
+        
+        RCSaveStatusInfoError = 1622,
+        
+        RCIncorrectSendByteCount = 1623,
+        
+        RCServiceNotAvailableForThisCpu = 1624,
+        
+        RCActionNotAvailableInRun = 1625,
+        
+        RCActionNotAvailableInThisMode = 1626,
+
+        RCModeSwitchError = 1627,
+
+        RCSetS71200ModeError = 1628,
+
+        RCWldAllreadyExist = 1629,
+
+        RCReadDBFromCpuError = 1630,
+
+        RCCompressError = 1631,
+
+        RCActionNotAvailableWithDB = 1632,
+
+        RCWrongHandle = 1633,
+
+        RCMemoryAllocateError = 1634,
+
+        RCDb0NotCorrectBlock = 1635,
+
+        RCUnknownBlockTyp = 1636,
+        
+        RCPartnerDenyCommunication = 1637,
+        
+        RCAgMemberAddressTooHigh = 1638,
+        
+        RCMpiAddressAllreadyTaken = 1639,
+        
+        RCAgRessourceLack = 1640,
+        
+        RCDeviceRessourceLack = 1641,
+        
+        RCActionNotAvailableCauseWrongAgState = 1642,
+        
+        RCBlockNotExistOnAg = 1643,
+        
+        RCAgParameterError = 1644,
+        
+        RCFunctionNotAvailableCauseEquipmentAllreadyReserved = 1645,
+        
+        RCFunctionModeSwitchError = 1646,
+        
+        RCActionNotAvailableCauseWrongProtectionlevel = 1647,
+        
+        RCSecondJobNotAvailable = 1648,
+        
+        RCBlockNotAllowedOnAg = 1649,
+        
+        RCSdbNotAllowedOnAg = 1650,
+        
+        RCDeleteBlockError = 1651,
+        
+        RCPgSendBlockWhichNotOnStart = 1652,
+        
+        RCFunctionNotAvailableCauseProtectionlevel = 1653,
+        
+        RCInfoNotAvailableOnAg = 1654,
+        
+        RCFtpConnectionError = 1655,
+
+        RCFtpWriteFileError = 1656,
+
+        RCFtpGetFileListError = 1657,
+
+        RCFtpReadFileError = 1658,
+
+        RCFtpCreateFolderError = 1659,
+
+        RCFtpDeleteFolderError = 1660,
+
+        RCFtpDeleteFileError = 1661,
+
+        RCStartBlockMonitoringError = 1662,
+
+        RCUpdateBlockMonitoringError = 1663,
+
+        RCEndBlockMonitoringError = 1664,
+
+        RCAnotherMonitoringIsActive = 1665,
+
+        RCNoValidIpAddress = 1666,
+
+        RCFtpWrongIpAddress = 1667,
+
+        RCFileInDeviceNotFileToBeWritten = 1668,
+
+        RCGetBlockHeaderError = 1669,
+
+        RCGetMaxNumberOfBlocksError = 1670,
+
+        RCGetOrderNrAndVersionInfoError = 1671,
+
+        RCGetCommunicationDataError = 1672,
+
+        RCGetPlcMemoryDataError = 1673,
+
+        RCGetWorkMemoryTypeError = 1674,
+
+        RCGetDiagnosticBufferError = 1675,
+
+        RCGetCycleDataError = 1676,
+
+        RCGetBStackError = 1677,
+
+        RCGetUStackError = 1678,
+
+        RCGetLStackError = 1679,
+
+        RCGetSupportedObsError = 1680,
+
+        RCSetPlcClockError = 1681,
+
+        RCResetPlcError = 1682,
+
+        RCGetSmDiagInfoError = 1683,
+
+        RCGetSmDiagDataError = 1684,
+
+        RCWrongLogicalAddress = 1685,
+
+        RCSetPlcClock = 1686,
+
+        RCResetPlc = 1687,
+
+        RCBlockInUse = 1688,
+
+        RCCommunicationInitTcpError = 1689,
+
+        RCCommunicationInitFtpError = 1690,
+
+        RCCommunicationInitMpiError = 1691,
+
+        RCGetPlcClockError = 1692,
+
+        RCFtpWriteFileRemoteError = 1693,
+
+        RCBlockMonitoringComError = 1694,
+
+        RCGetFileListParseError = 1695,
+
+        RCGetSzlDataError = 1696,
+
+        RCSdbNeedCompile = 1697,
+
+        RCFtpNotLogin = 1698,
+
+        RCFtpFileNotFound = 1699,
+
+        RCMaxClientsConnected = 1792,
+        
+        RCWrongVersion = 1793,
+
+        RCClientNotLogin = 1794,
+
+        RCClientAllreadyLogin = 1795,
+
+        RCAnswerTelegramIsNull = 1796,
+
+        RCTelegramHeaderNull = 1797,
+
+        RCHeaderParameterNull = 1798,
+
+        RCCommandParameterNull = 1799,
+
+        RCValueListNull = 1800,
+
+        RCValueListItemNull = 1801,
+
+        RCFileNameEmpty = 1802,
+
+        RCConvertFileNameError = 1803,
+        
+        RCWrongCommand = 1804,
+
+        RCSetProfinetDeviceNameError = 1805,
+
+        RCProfinetFactoryResetError = 1806,
+
+        RCSetProfinetIp = 1807,
+
+        RCConnectionToServerLost = 2048,
+        
+        RCOpenComportError = 2049,
+
+        RCJobWasNotCyclic = 2050,
+
+        RCJobAllreadyTerminated = 2051,
+
+        RCUnkownJob = 2052,
+
+        RCCommunicationAllreadyEstablished = 2053,
+
+        RCCommunicationNotEstablished = 2054,
+
+        RCServerReconnectPlc = 2055,
+
+        RCCouldNotReconnectPlc = 2056,
+
+        RCWrongComPortNr = 2057,
+
+        RCOpenTcpipError = 2058,
+
+        RCUnknownServerError = 2059,
+
+        RCWrongPortInfo = 2060,
+
+        RCJobIdAllreadyExist = 2061,
+
+        RCListIsEmpty = 2062,
+
+        RCValueIsNull = 2063,
+
+        RCPortNotAvailable = 2064,
+
+        RCProtocolTypeNotAvailable = 2065,
+
+        RCServerRestart = 2066,
+
+        RCMaxCrcError = 2067,
+
+        RCDataStreamNull = 2068,
+
+        RCTelegramHeaderError = 2069,
+
+        RCWrongAdapterId = 2070,
+
+        RCCreateFolderError = 2071,
+
+        RCDeleteFolderError = 2072,
+
+        RCTelegramTransmitError = 2073,
+
+        RCTelegramAnswerError = 2074,
+
+        RCBlockMonitoringError = 2075,
+
+        RCClientDeleteCauseInactivity = 2076,
+
+        RCErrorCountToHigh = 2077,
+
+        RCOpenNetLinkError = 2078,
+
+        RCPacketNull = 2079,
+
+        RCDuplicatedIp = 2080,
+
+        RCCommunicationErrorNotFixed = 2081,
+
+        RCCommunicationErrorFixed = 2082,
+
+        RCNotProfinet = 2083,
+
+        RCConnectionInterrupted = 2084,
+
+        RCDatalengthNotCorrect = 2304,
+        
+        RCModelIsNull = 4096,
+        
+        RCOverflowException = 8192,
+
+        RCNullPointerException = 8193,
+
+        RCIndexOutOfRangeException = 8194,
+
+        RCClientIsNull = 8195,
+
+        RCDeviceIsNull = 8196,
+
+        RCNoValues = 8197,
+
+        RCDeviceNotInList = 8198,
+
+        RCCancelProgress = 8199,
+
+        RCWrongAnswer = 8200,
+
+        RCSetProfinetError = 8201,
+
+        RCForcedLogout = 8208,
+
+        RCSyntaxFailureFunctionsparam = 53762,
+
+        RCBlockNotFoundInStorageMedium = 53764,
+
+        RCBlockAlreadyExistRam = 53765,
+
+        RCBlockAlreadyExistEprom = 53766,
+
+        RCMaxBlockCountExceeeded = 53768,
+
+        RCBlockNotFound = 53769,
+
+        RCToMuchBlocks = 53770,
+
+        RCToMuchBlocks2 = 53771,
+
+        RCCannotCopyOB = 53772,
+
+        RCSDBNotEvaluable = 53773,
+
+        RCBlockNotFound2 = 53774,
+
+        RCBlockToBig = 53775,
+
+        RCInvalidBlockNumber = 53776,
+
+        RCDefectiveHeaderAttribut = 53778,
+
+        RCTOMuchSDBs = 53779,
+
+        RCInvalidUserprogram = 53782,
+
+        RCInvalidProtectionLevelModuleProperty = 53783,
+
+        RCDefectiveAttribut = 53784,
+
+        RCDefectiveBlockLength = 53785,
+
+        RCDefectiveLocalDataLength = 53786,
+
+        RCUnableToCompressModule = 53787,
+
+        RCGivenDynamicVolumeNotAllowed = 53789,
+
+        RCCannotSetParameterModule = 53790,
+
+        RCProhibitedCreationLanguage = 53792,
+
+        RCInvalidSystemDataConnections = 53793,
+
+        RCInvalidParameterGlobalDataDefinition = 53794,
+
+        RCFailureInstanceDB = 53795,
+
+        RCInvalidParameterScan = 53796,
+
+        RCInvalidParameterDP = 53797,
+
+        RCDataFailureBlock = 53798,
+
+        RCDataFailureBlock2 = 53808,
+
+        RCCannotCopyOB2 = 53809,
+
+        RCProhibitedBlockNumber = 53810,
+
+        RCBlockExistTwice = 53812,
+
+        RCBlockDefectiveChecksum = 53813,
+
+        RCBlockNoChecksum = 53814,
+
+        RCBlockShouldLoadedTwice = 53815,
+
+        RCBlockIsNoDB = 53816,
+
+        RCDBIsNoChainedVariant = 53817,
+
+        RCDBIsDifferent = 53818,
+
+        RCBrokenCoordinationRules = 53824,
+
+        RCFunctionInProtectionLevelNotAllowed = 53825,
+
+        RCSegmentationFaultEditingFBlocks = 53826,
+
+        RCUpdateLabelNotMatch = 53840,
+
+        RCWrongOrder = 53841,
+
+        RCChecksumFailure = 53842,
+
+        RCNoExecutableLoader = 53843,
+
+        RCStorageErrorOS = 53844,
+
+        RCBlockTranslationFailure = 53888,
+
+        RCFurtherBlockFunctionActive = 53921,
+
+        RCTriggerOnBlockActive = 53922,
+
+        RCBlockIsNotActivated = 53923,
+
+        RCBlockIsChangedByOtherBlockFunction = 53924,
+
+        RCSaveAndChangeNotAllowedAtSameTime = 53926,
+
+        RCBlockNotProcessed = 53927,
+
+        RCWorkingTestFunctionPreventedCpuParameterized = 53928,
+
+        RCCpuIsNewParameterized = 53929,
+
+        RCModuleIsNewParameterized = 53930,
+
+        RCChangeOfVolumeIsActive = 53931,
+
+        RCRunningActivatingOrder = 53932,
+
+        RCConfigurationInRunThrowFailure = 53936,
+
+        RCVolumeOfTechnologieobjectsIsExceeded = 53952,
+
+        RCSimiliarTechnologieDBAlreadyExists = 53953,
+
+        RCUserprogramLoadingImpossible = 53954,
+    }
+}
