@@ -10,14 +10,11 @@ using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement.CatalogFilters;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
-using Pelnolia.ZaldaVan.VPManagement.FactoryManagement;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPManagement.OutputManagement;
 using Pelnolia.ZaldaVan.VPObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPServices;
-using Pelnolia.ZaldaVan.VPServices.VPProjectManagementServices;
 using Pelnolia.ZaldaVan.VPTypes.Constants;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 

@@ -1,7 +1,6 @@
 #region using
 
 using System.Runtime.InteropServices;
-using Pelnolia.ZaldaVan.VPInterfaces;
 
 #endregion
 

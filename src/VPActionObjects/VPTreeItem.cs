@@ -4,10 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Pelnolia.ZaldaVan.VPFunctions;
-using Pelnolia.ZaldaVan.VPInterfaces;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
-using Pelnolia.ZaldaVan.VPObjects.VPBusinessObjects;
-using Pelnolia.ZaldaVan.VPObjects.VPObjects.VPUtilityObjects;
 using Pelnolia.ZaldaVan.VPTypes;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 

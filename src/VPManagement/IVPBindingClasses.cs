@@ -4,8 +4,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-using Pelnolia.ZaldaVan.VPEvents;
-using Pelnolia.ZaldaVan.VPTransfer;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 

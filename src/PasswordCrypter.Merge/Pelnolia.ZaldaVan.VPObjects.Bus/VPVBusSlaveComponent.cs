@@ -6,7 +6,6 @@ using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
-using Pelnolia.ZaldaVan.VPTypes.VPExceptions;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 
 namespace Pelnolia.ZaldaVan.VPObjects.Bus

@@ -4,7 +4,6 @@ using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPTypes.VPExceptions;
 
 namespace Pelnolia.ZaldaVan.VPObjects.Bus {
     [System.Runtime.InteropServices.ComVisible(false)]

@@ -12,7 +12,6 @@ using Pelnolia.ZaldaVan.VPManagement.OutputManagement;
 using Pelnolia.ZaldaVan.VPTypes.Constants;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
-using Pelnolia.ZaldaVan.VPObjects.Scripting;
 
 namespace Pelnolia.ZaldaVan.VPManagement.Consistency
 {

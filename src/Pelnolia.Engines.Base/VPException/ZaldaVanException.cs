@@ -1,7 +1,6 @@
 using System;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.OutputManagement;
-using Pelnolia.ZaldaVan.VPManagement.VPEventManagement;
 using Pelnolia.ZaldaVan.VPObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;

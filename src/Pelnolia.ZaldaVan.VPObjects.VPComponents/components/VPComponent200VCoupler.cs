@@ -6,11 +6,8 @@ using Pelnolia.ZaldaVan.VPObjects.Bus;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
-using Pelnolia.ZaldaVan.VPObjects.VPElements.SystemElements;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
-using Pelnolia.ZaldaVan.VPObjects.VPParser;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPTypes.Enums;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 
 // ReSharper disable once CheckNamespace

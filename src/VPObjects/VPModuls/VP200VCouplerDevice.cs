@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pelnolia.ZaldaVan.VPDataStorage;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
-using Pelnolia.ZaldaVan.VPManagement.ItemManagement;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
@@ -15,7 +13,6 @@ using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPSettingsManagment;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPModuls

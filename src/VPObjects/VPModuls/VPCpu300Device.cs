@@ -13,17 +13,11 @@ using Pelnolia.ZaldaVan.VPObjects.VPComponents.CpuComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
-using Pelnolia.ZaldaVan.VPObjects.VPElements.Moduls;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 using System.Xml.Linq;
-using Pelnolia.ZaldaVan.VPObjects.VPTypes;
-using Pelnolia.ZaldaVan.VPTypes.VPActionObjects;
-using Pelnolia.ZaldaVan.VPManagement.ModelViewManagement;
 using Pelnolia.ZaldaVan.VPManagement;
-using Pelnolia.ZaldaVan.VPObjects.VPActionObjects.Interfaces;
-using Pelnolia.ZaldaVan.VPTypes.Data;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPModuls

@@ -2,18 +2,9 @@ using System;
 using System.Data.Linq;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
-using Pelnolia.ZaldaVan.VPBusiness;
-using Pelnolia.ZaldaVan.VPManagement.Interface;
-using Pelnolia.ZaldaVan.VPHelper;
-using Pelnolia.ZaldaVan.VPManagement.Builder.Factory;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement;
-using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Provider;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.Utilities;
-using Pelnolia.ZaldaVan.VPManagement.Administration;
-using Pelnolia.ZaldaVan.VPManagement.Checking;
 using Pelnolia.ZaldaVan.VPManagement.Extension;
-using Pelnolia.ZaldaVan.VPManagement.Information;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 
 namespace Pelnolia.ZaldaVan.VPManagement

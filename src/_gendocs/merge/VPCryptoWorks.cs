@@ -5,11 +5,9 @@ using System.Net.Security;
 using System.Text;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
-using Pelnolia.ZaldaVan.VPManagement.Interface;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPCryptography;
-using Pelnolia.ZaldaVan.Security;
 
 // ReSharper disable once CheckNamespace
 namespace Pelnolia.ZaldaVan.VPCryptography

@@ -1,19 +1,11 @@
 using System.Collections.Generic;
 
-using Pelnolia.ZaldaVan.VPBusiness;
 using Pelnolia.ZaldaVan.VPException;
-using Pelnolia.ZaldaVan.VPHelper;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.Information;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement;
-using Pelnolia.ZaldaVan.VPManagement.Builder.Factory;
-using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Specification;
 using Pelnolia.ZaldaVan.VPManagement.Language;
-using Pelnolia.ZaldaVan.VPManagement.Checking;
-using Pelnolia.ZaldaVan.VPManagement.Administration;
 using System.Runtime.InteropServices;
 using System.Linq.Expressions;
-using Pelnolia.ZaldaVan.VPManagement.Utilities;
 
 namespace Pelnolia.ZaldaVan.VPManagement.Extension
 {

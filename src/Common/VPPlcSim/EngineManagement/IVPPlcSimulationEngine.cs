@@ -2,7 +2,6 @@ namespace Pelnolia.ZaldaVan.VPManagement
 {
     using System.Runtime.InteropServices;
 
-    using Pelnolia.ZaldaVan.VPObjects.VPEngines;
 
     [ComVisible(false)]
     public interface IVPPlcSimulationEngine

@@ -1,29 +1,20 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Pelnolia.ZaldaVan.VPManagement.CommandManagement.Commands;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serializer.Configuration;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.CommunicationComponents.Service;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.CommunicationComponents.SiemensCommunication;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPDocument;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
-using Pelnolia.ZaldaVan.VPObjects.VPElements.DynamicVBusDeviceServices;
 using Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi.Base;
-using Pelnolia.ZaldaVan.VPObjects.VPElements.HWConfig;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi.Base;
-using Pelnolia.ZaldaVan.VPObjects.VPModuls.Manager;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 using Pelnolia.ZaldaVan.VPObjects.VPFolders;
 using Pelnolia.ZaldaVan.VPTypes;
-using Pelnolia.ZaldaVan.VPTypes.Enumberation;
-using Pelnolia.ZaldaVan.VPTypes.Events.Internal;
 
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPConnections

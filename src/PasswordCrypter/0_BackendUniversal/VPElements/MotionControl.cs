@@ -1,5 +1,4 @@
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Te;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 using System;

@@ -1,6 +1,5 @@
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
-using Pelnolia.ZaldaVan.VPObjects.VPStepUserException;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPElements

@@ -1,5 +1,4 @@
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
-using Pelnolia.ZaldaVan.VPModuls.Hwcn;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication;

@@ -1,14 +1,9 @@
-using Pelnolia.ZaldaVan.VPConstants;
-using Pelnolia.ZaldaVan.VPObjects.VPConsts;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
-using Pelnolia.ZaldaVan.VPObjects.VPProjectTree;
 using Pelnolia.ZaldaVan.VPTypes;
 using System.Windows.Controls;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
-using Pelnolia.ZaldaVan.Const;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
-using Pelnolia.ZaldaVan.VPObjects.Patterns;
 
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPElements

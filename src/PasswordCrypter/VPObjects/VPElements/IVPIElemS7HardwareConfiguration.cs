@@ -1,6 +1,3 @@
-using Pelnolia.ZaldaVan.VPLanguageManager;
-using Pelnolia.ZaldaVan.VPModuls;
-using Pelnolia.ZaldaVan.VPModuls.Hwcn;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;

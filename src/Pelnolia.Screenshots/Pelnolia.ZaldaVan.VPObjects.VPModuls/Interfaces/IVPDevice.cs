@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
-using Pelnolia.ZaldaVan.VPManagement.Validate;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPConnections;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication;
-using Pelnolia.ZaldaVan.VPObjects.VPModuls.HardwareConfigCompiler;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPObjects.VPTask;
-using Pelnolia.ZaldaVan.VPObjects.VPTask.OB;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPModuls {

@@ -4,7 +4,6 @@ using Pelnolia.ZaldaVan.VPObjects.VPConnections;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
-using Pelnolia.ZaldaVan.VPObjects.VPTask;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pelnolia.ZaldaVan.VPException.Exception;
 using Pelnolia.ZaldaVan.VPFunctions;
 using Pelnolia.ZaldaVan.VPManagement;
-using Pelnolia.ZaldaVan.VPManagement.Communication;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
 using Pelnolia.ZaldaVan.VPManagement.Extension;
 using Pelnolia.ZaldaVan.VPManagement.Logging;

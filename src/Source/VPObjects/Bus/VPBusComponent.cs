@@ -2,34 +2,21 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Input;
-using CalroNia.ClassLibrary.Extension;
 using Pelnolia.ZaldaVan.VPFunctions;
 using Pelnolia.ZaldaVan.VPObjects;
-using Pelnolia.ZaldaVan.VPObjects.Events;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.CpuComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
-using Pelnolia.ZaldaVan.VPObjects.VPItemBrowser;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication;
-using Pelnolia.ZaldaVan.VPObjects.VPPlugs;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPObjects.VPProperty;
-using Pelnolia.ZaldaVan.VPObjects.VPRibbon;
-using Pelnolia.ZaldaVan.VPObjects.VPToolBox;
-using Pelnolia.ZaldaVan.VPObjects.VPTypes;
-using Pelnolia.ZaldaVan.VPObjects.VPTypes.VPParameterTypes;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPTypes;
-using Pelnolia.ZaldaVan.VPTypes.Attributes;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
-using Pelnolia.ZaldaVan.VPTypes.VPPropertyCategory;
-using Pelnolia.ZaldaVan.VPTypes.VPTypesEvent;
-using Pelnolia.ZaldaVan.VPTypes.VPValues;
 
 namespace Pelnolia.ZaldaVan.VPObjects.Bus
 {

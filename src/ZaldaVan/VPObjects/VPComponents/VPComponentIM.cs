@@ -11,7 +11,6 @@ using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPWindowsHandling.VPPropertyEditors.VPComponents;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
 {

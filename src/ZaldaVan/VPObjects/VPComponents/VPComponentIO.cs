@@ -2,7 +2,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Backup;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;

@@ -7,12 +7,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Pelnolia.ZaldaVan.VPExtension;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPObjects.VPData.Values;
 using VPDataConvertFunction = Pelnolia.ZaldaVan.VPManagement.VPDataConvertFunction;
-using Pelnolia.ZaldaVan.VPTypes.Base;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPException;
 

@@ -1,4 +1,3 @@
-using Pelnolia.ZaldaVan.VPManagement.Hmi.HmiDeviceAddFooter;
 using Pelnolia.ZaldaVan.VPManagement;
 using System.Runtime.InteropServices;
 

@@ -1,4 +1,4 @@
-using Pelnolia.ZaldaVan.VPManagement.VPDataConvertFunction;
+using static Pelnolia.ZaldaVan.VPManagement.VPDataConvertFunction;
 using System.Runtime.InteropServices;
 
 

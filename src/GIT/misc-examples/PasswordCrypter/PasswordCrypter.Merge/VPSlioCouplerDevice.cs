@@ -7,7 +7,6 @@ using Pelnolia.ZaldaVan.VPObjects.Bus;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
-using Pelnolia.ZaldaVan.VPObjects.VPModuls.PowerModule;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement;
 using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement.CatalogFilters;

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.Interface;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;

@@ -4,22 +4,18 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Globalization;
 
-using Pelnolia.Utilities.Extension;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPCollections;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
-using Pelnolia.ZaldaVan.VPProcessing.VpFirmwareProcessing;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 using Pelnolia.ZaldaVan.VPManagement.Language;
-using Pelnolia.ZaldaVan.VPObjects.VPCAx.HwCatalogProcessing.HwCatalogXmlData;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPObjects.VPData.VPProject;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
 {

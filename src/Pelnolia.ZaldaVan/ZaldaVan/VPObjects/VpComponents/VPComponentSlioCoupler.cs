@@ -2,22 +2,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
-using Pelnolia.Utilities.Types.Enumeration;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.Utilities.Extension;
 using System.Runtime.InteropServices;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
-using Pelnolia.ZaldaVan.VPObjects.S7;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
-using Pelnolia.ZaldaVan.VPObjects.VPPLCIntegration.VPPLCDataProcessing.VPPLCExports;
-using Pelnolia.ZaldaVan.VPServices.ZaldaVanService;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
-using Pelnolia.ZaldaVan.VPManagement.Application;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 

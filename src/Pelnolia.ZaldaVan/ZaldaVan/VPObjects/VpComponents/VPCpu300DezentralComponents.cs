@@ -4,9 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 
 using Pelnolia.ZaldaVan;
-using Pelnolia.ZaldaVan.VPAccessControl;
-using Pelnolia.ZaldaVan.VPEvent;
-using Pelnolia.ZaldaVan.VPManagement.Application;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
@@ -16,7 +13,6 @@ using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPServices.VPProjectServices;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 

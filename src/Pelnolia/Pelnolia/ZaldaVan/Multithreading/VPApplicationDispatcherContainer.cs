@@ -4,7 +4,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Input;
-using Pelnolia.ZaldaVan.Utils;
 
 namespace Pelnolia.ZaldaVan.VPManagement
 {

@@ -3,8 +3,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Pelnolia.ZaldaVan.VPCompiler;
-using Pelnolia.ZaldaVan.VPLogger;
 using Pelnolia.ZaldaVan.VPObjects;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces; 
 

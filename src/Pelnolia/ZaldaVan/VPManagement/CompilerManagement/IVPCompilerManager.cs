@@ -4,12 +4,9 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
-using Pelnolia.ZaldaVan.VPConfiguration.Definitions;
-using Pelnolia.ZaldaVan.VPConfiguration.Projects;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement;
 using Pelnolia.ZaldaVan.VPObjects;
-using Pelnolia.ZaldaVan.VPTransfer;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 
 #endregion

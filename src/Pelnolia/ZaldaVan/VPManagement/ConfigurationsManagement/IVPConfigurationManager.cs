@@ -3,8 +3,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using Pelnolia.ZaldaVan.VPConfiguration.Configurations;
-using Pelnolia.ZaldaVan.VPConfiguration.Definitions;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement.Toggle;
 
 #endregion

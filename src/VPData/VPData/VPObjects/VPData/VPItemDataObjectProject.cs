@@ -10,8 +10,6 @@ using Pelnolia.ZaldaVan.VPManagement.Logging;
 
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 
-using Pelnolia.ZaldaVan.VPTypes.Attribute;
-using Pelnolia.ZaldaVan.VPTypes.Data;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPData

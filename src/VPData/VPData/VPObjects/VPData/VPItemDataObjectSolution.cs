@@ -8,7 +8,6 @@ using Pelnolia.ZaldaVan.VPManagement.Logging;
 
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 
-using Pelnolia.ZaldaVan.VPTypes.Attribute;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPData

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Backup;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPWindowsHandling.VPPropertyEditors.VPComponents;
-using Pelnolia.ZaldaVan.VPWindowsHandling.VPPropertyEditors.VPComponents.CpuComponents;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPComponents.CpuComponents
 {

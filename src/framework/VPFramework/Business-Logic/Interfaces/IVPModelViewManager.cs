@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Windows;
-using Pelnolia.ZaldaVan.VPManagement.Hmi.HmiLocalWebServer;
 using Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi;
 using Pelnolia.ZaldaVan.VPPlugins;
 
@@ -11,11 +10,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
     using VPObjects;
     using VPObjects.VPData;
     using CommandManagement;
-    using Hmi.SimpleDynamics;
-    using Hmi.HmiMovicon;
-    using Hmi.PropertyTree;
     using Logicanalyzer;
-    using CpuControlPanel;
 
     [ComVisible(false)]
     public interface IVPModelViewManager

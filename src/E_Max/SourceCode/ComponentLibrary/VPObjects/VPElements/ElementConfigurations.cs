@@ -1,4 +1,3 @@
-using Pelnolia.ZaldaVan.VPObjects.VPManagement.VPS7FileSystem;
 using System.Runtime.InteropServices;
 
 

@@ -1,9 +1,5 @@
-using Pelnolia.ZaldaVan.VPManagement.CommandManagement.Commands;
-using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Collection;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.ErrorManagement;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
-using Pelnolia.ZaldaVan.VPManagement.Runtime;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;

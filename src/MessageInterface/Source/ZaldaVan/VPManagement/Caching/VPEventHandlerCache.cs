@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Pelnolia.ZaldaVan.VPManagement.Caching;
-using Pelnolia.ZaldaVan.VPSecurity;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 
 namespace Pelnolia.ZaldaVan.VPManagement

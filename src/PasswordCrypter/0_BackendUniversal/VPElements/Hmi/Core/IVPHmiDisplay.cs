@@ -5,17 +5,11 @@ using System.Windows.Media;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi.Base;
-using Pelnolia.ZaldaVan.VPFiles;
-using Pelnolia.ZaldaVan.VPObjects.VPLanguage;
 using Pelnolia.ZaldaVan.VPObjects.VPFolders;
-using Pelnolia.ZaldaVan.VPObjects.VPFolders.References;
-using Pelnolia.ZaldaVan.VPObjects.VPProjectTree;
 using Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi.Base;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Hmi;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPObjects.VPData.Hmi.Base;
-using Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi.Data;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi
 {

@@ -1,8 +1,4 @@
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi;
-using Pelnolia.ZaldaVan.VPFiles;
-using Pelnolia.ZaldaVan.VPObjects.VPProjectTree;
-using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi.Variables;
-using Pelnolia.ZaldaVan.VPObjects.VPData.SymbolicVariables;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi

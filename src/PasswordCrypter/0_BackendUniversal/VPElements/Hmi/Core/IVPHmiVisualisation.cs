@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi;
-using Pelnolia.ZaldaVan.VPObjects.VPFolders.References;
-using Pelnolia.ZaldaVan.VPObjects.VPProjectTree;
-using Pelnolia.ZaldaVan.VPFiles;
 using Pelnolia.ZaldaVan.VPObjects.VPFolders;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;

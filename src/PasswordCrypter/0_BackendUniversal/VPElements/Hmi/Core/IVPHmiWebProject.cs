@@ -1,6 +1,4 @@
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi.Base;
-using Pelnolia.ZaldaVan.VPFiles;
-using Pelnolia.ZaldaVan.VPObjects.VPProjectTree;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Hmi;
 using Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi.Base;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;

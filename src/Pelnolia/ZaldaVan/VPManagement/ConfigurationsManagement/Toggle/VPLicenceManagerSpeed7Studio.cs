@@ -3,7 +3,6 @@
 using System.Security;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using Pelnolia.ZaldaVan.VPUtilities.Native;
 
 #endregion
 

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement.VPProjectSolution;
+using static Pelnolia.ZaldaVan.VPObjects.VPProjectManagement.VPProjectSolution;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPFactories
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Pelnolia.ZaldaVan.VPFactories;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Xml;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
-using Pelnolia.ZaldaVan.VPManagement.VPAccessorDataContext;
+using static Pelnolia.ZaldaVan.VPManagement.VPAccessorDataContext;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPFactories

@@ -1,18 +1,14 @@
 using System.Linq;
 using System.Windows.Input;
-using Pelnolia.ZaldaVan.VPDataBase;
-using Pelnolia.ZaldaVan.VPFactories;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.VPAccessorDataContext;
+using static Pelnolia.ZaldaVan.VPManagement.VPAccessorDataContext;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.ZaldaVan.VPElements.Interfaces;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
-using Pelnolia.ZaldaVan.VPTypes.Interface;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPFolders
 {

@@ -9,7 +9,6 @@ using System.Xml.Linq;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPObjects;
-using Pelnolia.ZaldaVan.VPSecurity;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 
 namespace Pelnolia.ZaldaVan.VPManagement.Language

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPFunctions;
 using Pelnolia.ZaldaVan.VPManagement;
-using Pelnolia.ZaldaVan.VPManagement.CatalogManagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
 using Pelnolia.ZaldaVan.VPManagement.Language;

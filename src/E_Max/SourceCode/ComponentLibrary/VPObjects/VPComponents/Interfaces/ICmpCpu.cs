@@ -1,13 +1,10 @@
 using System.Collections.Generic;
-using Pelnolia.ZaldaVan.VPObjects.VPTypes.Interfaces;
-using Pelnolia.ZaldaVan.VPTypes.Enumberation;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 using System.Runtime.InteropServices;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.CpuComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
-using Pelnolia.ZaldaVan.VPObjects.LogicAnalyzer.Interface;
 
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces

@@ -1,8 +1,6 @@
 using System.Runtime.InteropServices;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 using Pelnolia.ZaldaVan.VPObjects.Bus;
-using Pelnolia.ZaldaVan.VPManagement.Symbolmanagement;
-using Pelnolia.ZaldaVan.VPObjects.VPS7SymbolService;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
 
 

@@ -1,8 +1,6 @@
-using Pelnolia.ZaldaVan.VPObjects.VPProjectTree;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls.Hmi.Base;
-using Pelnolia.ZaldaVan.VPFiles;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPFolders;

@@ -1,15 +1,11 @@
 using System;
-using Pelnolia.ZaldaVan.VPFactories;
 using Pelnolia.ZaldaVan.VPManagement;
-using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Ado;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
-using Pelnolia.ZaldaVan.VPManagement.VPAccessorDataContext;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.ComponentSpecific;
+using static Pelnolia.ZaldaVan.VPManagement.VPAccessorDataContext;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPFactories;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using Pelnolia.ZaldaVan.ZaldaVan.VPElements.Interfaces;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPElements

@@ -12,20 +12,12 @@ using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
-using Pelnolia.ZaldaVan.VPObjects.VPDefinitions;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Fm.Base;
-using Pelnolia.ZaldaVan.VPObjects.VPConfigurationRules;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Hmi.Base;
-using Pelnolia.ZaldaVan.VPObjects.VPConfigurationRules.Hardware;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.General;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Smc50.Base;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Smc50.Base.Cams;
-using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Smc50.Base.Profile;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
 {

@@ -13,11 +13,9 @@ using Pelnolia.ZaldaVan.VPManagement.OnlineManagement;
 using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
-using Pelnolia.ZaldaVan.VPObjects.VPVariables;
 using Pelnolia.ZaldaVan.VPTypes;
 using Pelnolia.ZaldaVan.VPTypes.BaseTypes;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration.Communication;
-using Pelnolia.ZaldaVan.VPTypes.Enumeration.Common;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication

@@ -8,7 +8,6 @@ using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 using Pelnolia.ZaldaVan.VPTypes;
 using Pelnolia.ZaldaVan.VPTypes.BaseTypes;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration.Communication;
-using Pelnolia.ZaldaVan.VPTypes.Enumeration.Common;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Xml.Linq;
-using Pelnolia.ZaldaVan.VPDataAccess;
-using Pelnolia.ZaldaVan.VPElements.Commands;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.Language;
@@ -14,9 +12,7 @@ using Pelnolia.ZaldaVan.VPObjects.VPLabelPrinting;
 using Pelnolia.ZaldaVan.VPObjects.VPModuls;
 using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
-using IVPFileSystemCommand = Pelnolia.ZaldaVan.VPObjects.VPProjectManagement.IVPFileSystemCommand;
 using Pelnolia.ZaldaVan.VPTypes.Extension;
-using Pelnolia.ZaldaVan.VPTypes.VPData;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPElements {
     /// <summary>

@@ -2,18 +2,13 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPElements
 {
     using System;
     using System.Collections.Generic;
-    using Pelnolia.ZaldaVan.VPDataAccess;
     using Pelnolia.ZaldaVan.VPObjects.Bus;
     using Pelnolia.ZaldaVan.VPObjects.VPData;
     using Pelnolia.ZaldaVan.VPObjects.VPModuls;
-    using Pelnolia.ZaldaVan.VPObjects.VPModuls.VPFieltbusManagement;
     using Pelnolia.ZaldaVan.VPObjects.VPProjectManagement;
     using Pelnolia.ZaldaVan.VPTypes.Extension;
-    using Pelnolia.ZaldaVan.VPTypes.Serializer;
-    using Pelnolia.ZaldaVan.VPVariableManagement;
     using System.Xml.Linq;
     using System.Xml.XPath;
-    using Pelnolia.ZaldaVan.VPInterfaces;
     using Pelnolia.ZaldaVan.VPManagement;
     using Pelnolia.ZaldaVan.VPManagement.OnlineManagement;
 

@@ -2,13 +2,11 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication {
     using System;
     using System.Linq;
     using System.Net;
-    using Pelnolia.ZaldaVan.VPElements.VPProject;
     using Pelnolia.ZaldaVan.VPManagement;
     using Pelnolia.ZaldaVan.VPManagement.Language;
     using Pelnolia.ZaldaVan.VPManagement.OnlineManagement;
     using Pelnolia.ZaldaVan.VPTypes.Enumeration.Communication;
     using Pelnolia.ZaldaVan.VPTypes.Extension;
-    using Pelnolia.ZaldaVan.VPTypes.VPEthernet;
 
     internal class VPDeviceSimulationInterface : VPObject,
       IVPDeviceSimulationInterface,
