@@ -114,7 +114,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
         public XElement DeserializeFromXmlEncryption(MemoryStream sourceStream)
         {
             if (sourceStream == null) return null;
-            var dec = sourceStream.Decrypt("");
+            var dec = sourceStream.Decrypt("<encryption-key>");
             if (dec == null) return null;
             using (dec)
                 return XElement.Parse(Encoding.UTF8.GetString(dec.ToArray()));
@@ -138,7 +138,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
         public XElement DeserializeFromZipEncryption(MemoryStream sourceStream)
         {
             if (sourceStream == null) return null;
-            var dec = sourceStream.Decrypt("");
+            var dec = sourceStream.Decrypt("<encryption-key>");
             if (dec == null) return null;
             using (dec)
                 return dec.UnzipObjectData();
