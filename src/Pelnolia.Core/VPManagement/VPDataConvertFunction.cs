@@ -44,6 +44,10 @@ namespace Pelnolia.ZaldaVan.VPManagement
             RES4 = 253,
             RES5 = 254,
             GUID = 255,
+            PelnoliaUndefined = UNKNOWN,
+            PelnoliaString = STRING,
+            PelnoliaBinary = BINARY,
+            text = STRING,
         }
 
         /// <summary>
@@ -134,7 +138,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
                         case EVPValueType.INT8:
                             {
                                 sbyte singleByte = value.GetValueAsType<sbyte>();
-                                binary = BitConverter.GetBytes((short)singleByte);
+                                binary = new byte[] { unchecked((byte)singleByte) };
                             }
                             break;
 
@@ -346,7 +350,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
                             string localeTempered = value;
                             System.Globalization.CultureInfo cultureInfo = System.Globalization.CultureInfo.CreateSpecificCulture("en-GB");
                             float floatValue;
-                            if (!float.TryParse(localeTempered, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowThousands, cultureInfo, out floatValue))
+                            if (!float.TryParse(localeTempered, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowThousands | System.Globalization.NumberStyles.AllowLeadingSign, cultureInfo, out floatValue))
                                 outBytes = new byte[4] { 0x0, 0x0, 0x0, 0x0 };
                             else
                                 outBytes = BitConverter.GetBytes(floatValue).Reverse().ToArray();
@@ -358,7 +362,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
                             string localeTempered = value;
                             double doubleValue;
                             System.Globalization.CultureInfo cultureInfo = System.Globalization.CultureInfo.CreateSpecificCulture("en-GB");
-                            if (!double.TryParse(localeTempered, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowThousands, cultureInfo, out doubleValue))
+                            if (!double.TryParse(localeTempered, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowThousands | System.Globalization.NumberStyles.AllowLeadingSign, cultureInfo, out doubleValue))
                                 outBytes = new byte[8] { 0x0, 0x0, 0x0, 0x0, 0x0, 0x0, 0x0, 0x0 };
                             else
                                 outBytes = BitConverter.GetBytes(doubleValue).Reverse().ToArray();

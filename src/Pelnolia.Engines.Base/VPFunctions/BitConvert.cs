@@ -71,8 +71,8 @@ namespace Pelnolia.ZaldaVan.VPFunctions
 
             for (int i = offset; i < offset + count; i++)
             {
-                bool isSet = ByteHelper.GetBit(newValue, index);
-                sourceValue = ByteHelper.SetBit(sourceValue, (byte)i, isSet);
+                bool isSet = BitHelper.GetBit(newValue, index);
+                sourceValue = BitHelper.SetBit(sourceValue, (byte)i, isSet);
                 index++;
             }
             return sourceValue;

@@ -2,6 +2,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
 {
     using System.Runtime.InteropServices;
 
+    using Pelnolia.ZaldaVan.VPObjects.VPEngines;
 
     [ComVisible(false)]
     public interface IVPPlcSimulationEngine

@@ -70,6 +70,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.FileManagement
                 var tw = new StreamWriter(Path.Combine(VPFileManager.Instance.BasePathToPublicFiles, MnemonicSettingsFile));
                 tw.WriteLine(mnemonic);
                 tw.Close();
+                _activeMnemonicId = value;
             }
         }
 

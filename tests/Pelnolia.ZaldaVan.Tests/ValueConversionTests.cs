@@ -1,0 +1,45 @@
+using System;
+using Pelnolia.ZaldaVan.VPManagement;
+using Pelnolia.ZaldaVan.VPObjects.VPData.Values;
+using Xunit;
+using static Pelnolia.ZaldaVan.VPManagement.VPDataConvertFunction;
+
+namespace Pelnolia.ZaldaVan.Tests
+{
+    public class ValueConversionTests
+    {
+        [Theory]
+        [InlineData((short)-2, EVPValueType.INT16, "0xFFFE")]
+        [InlineData((sbyte)-5, EVPValueType.INT8, "0xFB")]
+        [InlineData(0x01020304u, EVPValueType.DWORD, "0x01020304")]
+        [InlineData(1.5f, EVPValueType.FLOAT, "0x3FC00000")]
+        [InlineData("Ab", EVPValueType.STRING, "0x41006200")]
+        public void ContentValue_ConvertsToBigEndianBinaryAndBack(object value, EVPValueType type, string sqlBinary)
+        {
+            var content = VPContentValueFactory.Instance.CreateContentValue(value, type);
+
+            var binary = ConvertToBinary(content).ToArray();
+
+            Assert.Equal(sqlBinary, MakeSqlBinaryStream(binary));
+            Assert.Equal(value, ConvertTo(content.ValueType, binary));
+        }
+
+        [Fact]
+        public void DateTime_IsStoredAsSecondsSince1984()
+        {
+            var content = VPContentValueFactory.Instance.CreateContentValue(86400, EVPValueType.DATETIME);
+
+            Assert.Equal(new DateTime(1984, 1, 2, 0, 0, 0, DateTimeKind.Utc), content.GetValueAsType<DateTime>().ToUniversalTime());
+            Assert.Equal("0x00015180", MakeSqlBinaryStream(ConvertToBinary(content).ToArray()));
+        }
+
+        [Theory]
+        [InlineData(EVPValueType.INT16, "-2", "0xFFFE")]
+        [InlineData(EVPValueType.FLOAT, "-1.5", "0xBFC00000")]
+        [InlineData(EVPValueType.DOUBLE, "-0.5", "0xBFE0000000000000")]
+        public void ConvertStringToBinary_KeepsTheSign(EVPValueType type, string text, string sqlBinary)
+        {
+            Assert.Equal(sqlBinary, MakeSqlBinaryStream(ConvertStringToBinary(type, text)));
+        }
+    }
+}
