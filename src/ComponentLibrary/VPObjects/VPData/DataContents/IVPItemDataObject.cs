@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 namespace Pelnolia.ZaldaVan.VPObjects.VPData
 {
     [ComVisible(false)]
-    public interface IVPItemDataObject : IVPWriteableObject
+    public interface IVPItemDataObject : IVPWriteableObject, IDisposable
   {
     #region Daten
     VPItemDataContent Data { get; set; }

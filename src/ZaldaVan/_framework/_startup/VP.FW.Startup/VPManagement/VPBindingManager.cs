@@ -3,6 +3,7 @@ using System;
 using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement;
 using Pelnolia.ZaldaVan.VPManagement.CompilerManagement;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
+using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPManagement.OnlineManagement;
