@@ -140,7 +140,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
         /// <summary>
         /// Open the dialog an install a new GSDML .xml-File.
         /// </summary>
-        InstallNewGsdmlFile = -1017,
+        InstallNewGsdmlFile = -1019,
 
         /// <summary>
         /// Install a new S7 library.

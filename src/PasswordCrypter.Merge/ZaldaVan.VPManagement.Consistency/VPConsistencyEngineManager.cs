@@ -43,6 +43,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Consistency
                 if (!Engines.Contains(engine))
                 {
                     Engines.Add(engine);
+                    return true;
                 }
             }
             finally

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
 
-namespace Pelnolia.ZaldaVan.ZenroNix.ConfigurationsManagement
+namespace Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement
 {
 #pragma warning disable 1591
     [ComVisible(false)]

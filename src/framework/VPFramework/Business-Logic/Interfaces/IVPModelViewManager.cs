@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows;
+using Pelnolia.ZaldaVan.VPManagement.Hmi.HmiLocalWebServer;
 using Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi;
 using Pelnolia.ZaldaVan.VPPlugins;
 
@@ -10,7 +11,11 @@ namespace Pelnolia.ZaldaVan.VPManagement
     using VPObjects;
     using VPObjects.VPData;
     using CommandManagement;
+    using Hmi.SimpleDynamics;
+    using Hmi.HmiMovicon;
+    using Hmi.PropertyTree;
     using Logicanalyzer;
+    using CpuControlPanel;
 
     [ComVisible(false)]
     public interface IVPModelViewManager

@@ -67,6 +67,11 @@ namespace Pelnolia.ZaldaVan.VPManagement.OutputManagement
         /// Schnittstelle des aufrufenden Bausteins reparieren in ERROR-Zustand.       
         /// </summary>
         ManualFunctionCallParameterErrorInCallingBlock,
+
+        /// <summary>
+        /// Keine Aktion.
+        /// </summary>
+        None = uint.MaxValue,
                 
         /// <summary>
         /// Erste freie benutzerdefinierte Aktion.
