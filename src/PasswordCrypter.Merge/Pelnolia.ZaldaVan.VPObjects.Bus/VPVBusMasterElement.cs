@@ -67,7 +67,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.Bus {
 
         public Boolean Init() {
             VPDevice ownerDevice = ItemOwner.ItemOwner as VPDevice;
-            IEnumerable<VPDevice> slaveDevices = ownerDevice.FieldbusSlaves;
+            var slaveDevices = ownerDevice.FieldbusSlaves;
             
             XElement slaveRefs = ItemData.Configurations.GetXmlValue("slaves", "x_value");
             foreach (var slaveRef in slaveRefs.Elements()) {

@@ -480,7 +480,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
         var cp = element as VPElementCp;
         if (cp != null)
         {
-          ((VPDevice)ItemOwner).AddressManager.RemoveAddressesByType(cp);
+          ((VPDevice)ItemOwner).AddressManager.RemoveAddressesByType(cp, true);
         }
 
         SubItems.Remove((VPItem)element);

@@ -4,6 +4,7 @@ using System.Linq;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement;
+using CatalogFilters = Pelnolia.ZaldaVan.VPManagement.Catalogmanagement.CatalogFilters;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
 using Pelnolia.ZaldaVan.VPManagement.Language;

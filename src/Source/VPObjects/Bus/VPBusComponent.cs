@@ -24,7 +24,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.Bus
     /// The base class for all bus components.
     /// </summary>
     [ComVisible(false)]
-    public class VPBusComponent : VPComponent, IVPBusComponent
+    public class VPBusComponent : VPComponent, IVPBusComponent, IVPCommandExecuter
     {
         #region Fields
 

@@ -1,3 +1,4 @@
+using Pelnolia.ZaldaVan.VPManagement.Hmi.HmiDeviceAddFooter;
 using Pelnolia.ZaldaVan.VPManagement;
 using System.Runtime.InteropServices;
 

@@ -106,7 +106,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 }
                 
                 InitializeProperties();
-                RaisePropertyChanged(p => p.Component);
+                this.RaisePropertyChanged(p => p.Component);
             }
 
         }
@@ -120,7 +120,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _caption)
                 {
                     _caption = value;
-                    RaisePropertyChanged(p => p.Caption);
+                    this.RaisePropertyChanged(p => p.Caption);
                 }
             }
         }
@@ -138,7 +138,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _rackNumber)
                 {
                     _rackNumber = value;                    
-                    RaisePropertyChanged(p => p.RackNumber);
+                    this.RaisePropertyChanged(p => p.RackNumber);
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _slotNumber)
                 {
                     _slotNumber = value;
-                    RaisePropertyChanged(p => p.SlotNumber);
+                    this.RaisePropertyChanged(p => p.SlotNumber);
                 }
             }
         }
@@ -164,7 +164,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _outputAddress)
                 {
                     _outputAddress = value;
-                    RaisePropertyChanged(p => p.OutputAdress);
+                    this.RaisePropertyChanged(p => p.OutputAdress);
                 }
                 
             }
@@ -177,7 +177,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _inputAdress)
                 {
                     _inputAdress = value;
-                    RaisePropertyChanged(p => p.InputAdress);
+                    this.RaisePropertyChanged(p => p.InputAdress);
                 }
 
             }
@@ -191,7 +191,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _diagnosticAddress)
                 {
                     _diagnosticAddress = value;
-                    RaisePropertyChanged(p => p.DiagnosticAddress);
+                    this.RaisePropertyChanged(p => p.DiagnosticAddress);
                 }
             }
         }
@@ -202,7 +202,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
             set
             {
                 _virtuellDprOutputStartAddress = value;
-                RaisePropertyChanged(p => p.VirtuellDprOutputStartAddress);
+                this.RaisePropertyChanged(p => p.VirtuellDprOutputStartAddress);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
             set
             {
                 _virtuellDprInputStartAddress = value;
-                RaisePropertyChanged(p => p.VirtuellDprInputStartAddress);
+                this.RaisePropertyChanged(p => p.VirtuellDprInputStartAddress);
             }
         }
 
@@ -224,7 +224,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _comment)
                 {
                     _comment = value;
-                    RaisePropertyChanged(p => p.Comment);
+                    this.RaisePropertyChanged(p => p.Comment);
                 }
             }
         }
@@ -237,7 +237,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _firmwareInfo)
                 {
                     _firmwareInfo = value;
-                    RaisePropertyChanged(p => p.FirmwareInfo);
+                    this.RaisePropertyChanged(p => p.FirmwareInfo);
                 }
             }
         }
@@ -250,7 +250,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
                 if (value != _orderNumber)
                 {
                     _orderNumber = value;
-                    RaisePropertyChanged(p => p.OrderNumber);
+                    this.RaisePropertyChanged(p => p.OrderNumber);
                 }
             }
         }
@@ -261,7 +261,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
             set
             {
                 _slioPowerModuleRangeInfo = value;
-                RaisePropertyChanged(o => o.SlioPowerModuleRangeInfo);
+                this.RaisePropertyChanged(o => o.SlioPowerModuleRangeInfo);
             }
         }
 
@@ -285,7 +285,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
         /// <param name="sender">The sender.</param>
         private void OnComponentChange(IVPComponent sender)
         {
-            RaisePropertyChanged(p => p.Component);
+            this.RaisePropertyChanged(p => p.Component);
         }
 
         /// <summary>

@@ -99,8 +99,8 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                 if (ItemData.Configurations.Name != value)
                 {
                     ItemData.Configurations.Name = value;
-                    RaisePropertyChanged(p => p.Name);
-                    RaisePropertyChanged(p => p.TreeCaption);
+                    this.RaisePropertyChanged(p => p.Name);
+                    this.RaisePropertyChanged(p => p.TreeCaption);
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                 if (ItemData.Configurations.Autor != value)
                 {
                     ItemData.Configurations.Autor = value;
-                    RaisePropertyChanged(p => p.Autor);
+                    this.RaisePropertyChanged(p => p.Autor);
                 }
             }
         }
@@ -177,7 +177,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                 if (_isActive != value)
                 {
                     _isActive = value;
-                    RaisePropertyChanged(p => p.IsActive);
+                    this.RaisePropertyChanged(p => p.IsActive);
                     ItemUI.ItemTree.IsActive = value;
                 }
             }
@@ -252,7 +252,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                 if (ItemData.Configurations.Comment != value)
                 {
                     ItemData.Configurations.Comment = value;
-                    RaisePropertyChanged(p => p.Comment);
+                    this.RaisePropertyChanged(p => p.Comment);
                     this.SetObjectAsChanged();
                 }
                     
@@ -945,7 +945,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                 RemoveComponent(newCmp, true, false);
             }
             
-            item.SetObjectAsNew();
+            ((IVPItemUIOwner)item).SetObjectAsNew();
 
             VPLoggingFunctions.Write(this, String.Format("{0} [{1}, {2}]", ZaldaVanLanguageManager.Instance.GetText(5000039), newCmp.ItemData.Definitions.GetValue("templ_name", "value"), newCmp.SlotNumber), VPLogCategory.ProjectLog);
             

@@ -29,7 +29,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPDocument
   /// for a PLC section. 
   /// </summary>
   [System.Runtime.InteropServices.ComVisible(false)]
-  public class VPS7TextDocument  : VPElement, IVPS7Document
+  public class VPS7TextDocument  : VPElement, IVPS7Document, IVPCommandExecuter
   {
     private FlowDocument _content;
     private VPCommands _commands;

@@ -231,7 +231,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                             })
                     .TakeWhile(powerModuleRangeInfo =>
                                {
-                                   bool isInRange =
+                                   bool isInRange = processedPlaceHolderCount == 0 || // the first module always belongs to its power module
                                        powerModuleRangeInfo.ActualCurrentDemand <
                                        threshold && (powerModuleRangeInfo.SlotNumber == pmSlot ||
                                                      !_pms.ContainsKey(powerModuleRangeInfo.SlotNumber));

@@ -71,6 +71,16 @@ namespace Pelnolia.ZaldaVan.VPObjects.Bus
         /// <summary>
         /// Unknown component type.
         /// </summary>
-        Unknown
+        Unknown,
+
+        /// <summary>
+        /// EtherCAT drive option module without inputs.
+        /// </summary>
+        VBusEtherDrive,
+
+        /// <summary>
+        /// EtherCAT drive option module with inputs.
+        /// </summary>
+        VBusEtherDriveF
     }
 }

@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using Pelnolia.ZaldaVan.VPManagement.DragDropManagement;
 using Pelnolia.ZaldaVan.VPObjects.VPElements;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPComponents

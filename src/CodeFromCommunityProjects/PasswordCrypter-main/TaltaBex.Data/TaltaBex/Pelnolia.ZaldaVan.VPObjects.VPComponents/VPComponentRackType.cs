@@ -41,6 +41,11 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
         /// <summary>
         /// ESI Rack.
         /// </summary>
-        ESI_BUS_STRUKTUR
+        ESI_BUS_STRUKTUR,
+
+        /// <summary>
+        /// Local rack.
+        /// </summary>
+        LOCAL
     }
 }

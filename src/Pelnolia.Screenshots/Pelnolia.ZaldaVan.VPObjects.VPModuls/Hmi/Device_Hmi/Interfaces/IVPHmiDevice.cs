@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Runtime.InteropServices;
+using Pelnolia.ZaldaVan.VPManagement.Hmi.HmiDeviceAddFooter;
 using Pelnolia.ZaldaVan.VPObjects.VPComponents.Interfaces.Hmi.Base;
 using Pelnolia.ZaldaVan.VPObjects.VPConnections;
 using Pelnolia.ZaldaVan.VPObjects.VPElements.Hmi.Base;

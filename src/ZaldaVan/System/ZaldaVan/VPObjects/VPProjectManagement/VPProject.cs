@@ -11,6 +11,7 @@ using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPFunctions;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
+using Pelnolia.ZaldaVan.VPObjects.VPData;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
@@ -540,7 +541,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement {
 
                 device.SetObjectAsNew();
 
-                SetObjectAsChanged();
+                this.SetObjectAsChanged();
 
                 device.IsStateOnAddToProject = false;
 

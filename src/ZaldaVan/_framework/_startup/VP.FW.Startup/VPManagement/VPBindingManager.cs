@@ -4,6 +4,8 @@ using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement;
 using Pelnolia.ZaldaVan.VPManagement.CompilerManagement;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
+using Pelnolia.ZaldaVan.VPManagement.DragDropManagement;
+using Pelnolia.ZaldaVan.VPManagement.ExceptionManagement;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPManagement.OnlineManagement;
 using Pelnolia.ZaldaVan.VPManagement.Themes;

@@ -157,7 +157,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
             set
             {
                 _comment = value;
-                RaisePropertyChanged<VPComponent, string>(p => p.Comment);
+                this.RaisePropertyChanged<VPComponent, string>(p => p.Comment);
             }
         }
 

@@ -54,7 +54,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
                 _activePcCommunicationInterface = value;
 
                 if (_ownerItem != null && _isInitialized)
-                    _ownerItem.SetObjectAsChanged();
+                    ((IVPItemUIOwner)_ownerItem).SetObjectAsChanged();
 
                 this.RaisePropertyChanged(p => p.ActivePcCommunicationInterface);
             }

@@ -64,7 +64,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
                 _activeDeviceCommunicationInterface = value;
 
                 if (OwnerItem != null && IsInitialized)
-                    OwnerItem.SetObjectAsChanged();
+                    ((IVPItemUIOwner)OwnerItem).SetObjectAsChanged();
 
                 this.RaisePropertyChanged(p => p.ActiveDeviceCommunicationInterface);
             }

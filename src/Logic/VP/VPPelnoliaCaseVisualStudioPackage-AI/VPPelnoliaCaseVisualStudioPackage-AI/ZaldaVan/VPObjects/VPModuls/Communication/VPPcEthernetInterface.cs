@@ -80,7 +80,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
                 _activeNetworkAdapter = value;
 
                 if (OwnerItem != null && IsInitialized)
-                    OwnerItem.SetObjectAsChanged();
+                    ((IVPItemUIOwner)OwnerItem).SetObjectAsChanged();
 
                 this.RaisePropertyChanged(p => p.ActiveDeviceCommunicationInterface);
             }
