@@ -945,7 +945,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                 RemoveComponent(newCmp, true, false);
             }
             
-            item.SetObjectAsNew();
+            ((IVPItemUIOwner)item).SetObjectAsNew();
 
             VPLoggingFunctions.Write(this, String.Format("{0} [{1}, {2}]", ZaldaVanLanguageManager.Instance.GetText(5000039), newCmp.ItemData.Definitions.GetValue("templ_name", "value"), newCmp.SlotNumber), VPLogCategory.ProjectLog);
             
