@@ -49,6 +49,8 @@ namespace Pelnolia.ZaldaVan.VPManagement
 
         List<IVPResultTreeChildSelection> SelectTreeObjectChilds(int? dataContext, int? ownerLink, int? parentId);
 
+        List<IVPResultChildSelection> SelectItem(System.Guid objectId);
+
         bool IsTransactionUsed();
 
         bool BeginTransaction();

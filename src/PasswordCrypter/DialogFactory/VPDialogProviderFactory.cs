@@ -104,9 +104,9 @@ namespace Pelnolia.ZaldaVan.VPManagement.DialogFactory
     }
 
     #region Progressfenster
-    public static void ShowProgress(ProgressAnimationColor progressColor, string progressLabel, double fontSize = 16d, IVPProgressExtension progressExtension = null)
+    public static void ShowProgress(ProgressAnimationColor progressColor, string progressLabel, double fontsize = 16d, IVPProgressExtension progressExtension = null)
     {
-      VPDynamicEventManager.InvokeHandler(VPBindingManager.Instance, "{A50F4E66-69D5-4AF9-9A13-AF1B55FCF07F}", progressColor, progressLabel,fontSize, progressExtension);
+      VPDynamicEventManager.InvokeHandler(VPBindingManager.Instance, "{A50F4E66-69D5-4AF9-9A13-AF1B55FCF07F}", progressColor, progressLabel,fontsize, progressExtension);
       
     }
     public static void HideProgress()

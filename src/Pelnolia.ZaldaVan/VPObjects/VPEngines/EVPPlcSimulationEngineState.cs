@@ -9,6 +9,6 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPEngines
     public enum EVPPlcSimulationEngineState
     {
         Stopped = 0,
-        Running = 1,
+        PlcSimulation = 1,
     }
 }

@@ -154,7 +154,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData
             }
 
             // Lade zunächst die zu dem Projekt gehörenden Elemente-Baustein vom aktuellen Datenobjekt
-            var results = DataManager.GetSubObjectList(childAccessor, linkObj: projLink, baseObj: this);
+            var results = DataManager.GetSubObjectList(childAccessor, ownerLink: projLink, tag: this);
             if (results != null && results.Count > 0)
             {
                 subObjectLevel--;

@@ -139,6 +139,18 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPFolders
         }
         #endregion
 
+        #region IVPExchangeable
+        /// <summary>
+        /// Tauscht die Unterordner und prüft die Daten des Ordners.
+        /// </summary>
+        public bool Exchange()
+        {
+            if (SubItems.OfType<IVPExchangeable>().Any(item => !item.Exchange()))
+                return false;
+            return ItemData.Validate(SubItems);
+        }
+        #endregion
+
         #region Class VPFolderBaseCreator
         /// <summary>
         /// Defines the <see cref="VPFolderBaseCreator" />

@@ -25,7 +25,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement {
                 var projectSolution = ItemOwner as VPProjectSolution;
                 if (projectSolution != null && ItemUI != null) {
                     if (projectSolution.TestName(this, newName) == false) {
-                        SetObjectSaveFailed(new ZaldaVanException(this, "::Rename", ZaldaVanLanguageManager.Instance.GetText((int) EVPMessageTextIds.FailedRenameProject)));
+                        this.SetObjectSaveFailed(new ZaldaVanException(this, "::Rename", ZaldaVanLanguageManager.Instance.GetText((int) EVPMessageTextIds.FailedRenameProject)));
                     }
                     projectSolution.ItemData.Configurations.Name = newName;
                     projectSolution.ItemData.Data.SetValue("description", newName);

@@ -255,7 +255,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
 
                                     if (isSimulation && sim != null && VPBindingManager.Instance != null && VPBindingManager.Instance.ModelViewManager != null && VPBindingManager.Instance.ModelViewManager.PlcSimulationEngine != null)
                                     {
-                                        if (VPBindingManager.Instance.ModelViewManager.PlcSimulationEngine.PlcState == EVPBindingPlcSimulationState.PlcSimulation)
+                                        if (VPBindingManager.Instance.ModelViewManager.PlcSimulationEngine.PlcState == VPEngines.EVPPlcSimulationEngineState.PlcSimulation)
                                         {
                                             string ip = sim.PortAddress;
                                             if (pcInterface.Attribute("portAddress") != null)

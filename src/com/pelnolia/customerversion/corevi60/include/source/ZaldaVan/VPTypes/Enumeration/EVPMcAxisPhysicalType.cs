@@ -15,6 +15,8 @@ namespace Pelnolia.ZaldaVan.VPTypes.Enumeration
 
         ExternalEncoder=0x05,
 
+        RevolutionalAxis = 0x06,
+
         NoneMotionAxis = 0xff,
     }
 }
