@@ -164,6 +164,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents.CpuComponents
                 if (IsOb6XActive)
                 {
                     Ob6XNumber = byte.Parse(itemData.Configurations.GetValue("Ob6XNumber", "value"));
+                    CyclicFactor = byte.Parse(itemData.Configurations.GetValue("CyclicFactor", "value"));
                     TiToModi = byte.Parse(itemData.Configurations.GetValue("TiToModi", "value"));
                     TimeTi = uint.Parse(itemData.Configurations.GetValue("TimeTi", "value"));
                     TimeTo = uint.Parse(itemData.Configurations.GetValue("TimeTo", "value"));

@@ -82,7 +82,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Consistency
 
         public virtual void StopEngine()
         {
-            _cancellationTokenSource.Cancel();
+            _cancellationTokenSource?.Cancel();
             IsRunning = false;
         }
 
