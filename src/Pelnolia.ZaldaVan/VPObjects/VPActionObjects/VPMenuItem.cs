@@ -21,7 +21,18 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPActionObjects
         #region Properties
         public IVPItemUI ItemUI { get; set; }
 
-        public string MenuCaption => (ItemUI?.ItemUIOwner as IVPMenuItemExtension)?.MenuCaption ?? ItemUI?.UiCaption;
+        public string MenuCaption
+        {
+            get
+            {
+                var owner = ItemUI?.ItemUIOwner;
+                if (owner is IVPMenuItemExtension extension)
+                    return extension.MenuCaption;
+                if (owner is VPCommand command)
+                    return command.Caption;
+                return ItemUI?.UiCaption;
+            }
+        }
 
         public IEnumerable<object> MenuItems
         {

@@ -28,12 +28,12 @@ namespace Pelnolia.ZaldaVan.VPTypes.BaseTypes
 
         public bool CanExecute(object parameter)
         {
-            return _canExecute == null || _canExecute((T)parameter);
+            return _canExecute == null || _canExecute(parameter is T value ? value : default(T));
         }
 
         public void Execute(object parameter)
         {
-            _execute((T)parameter);
+            _execute(parameter is T value ? value : default(T));
         }
 
         public void RaiseCanExecuteChanged()
