@@ -112,7 +112,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Logging
                 {
                     var cw = "Fehler beim Laden des Error Output Controllers - " +
                                ex;
-                    VPLoggingFunctions.Write(sender, cw, VPLogCategory.Info);
+                    VPBindingManager.Instance.LogManager.Write(sender, cw, VPLogCategory.Info);
                 }
             }
         }
