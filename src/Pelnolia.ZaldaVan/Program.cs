@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Pelnolia.ZaldaVan.VPManagement;
+using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPTypes.Constants;
 
 namespace Pelnolia.ZaldaVan
@@ -32,6 +33,11 @@ namespace Pelnolia.ZaldaVan
                 startupMachine.FinishedTimeCalc();
 
                 // The window (model-view issue) follows here.
+            }
+            catch (Exception ex)
+            {
+                VPLoggingFunctions.Error(startupMachine, ex);
+                throw;
             }
             finally
             {

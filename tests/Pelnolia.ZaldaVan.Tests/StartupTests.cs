@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Pelnolia.ZaldaVan;
+using Pelnolia.ZaldaVan.VPException;
+using Pelnolia.ZaldaVan.VPManagement;
+using Pelnolia.ZaldaVan.VPManagement.Logging;
+using Pelnolia.ZaldaVan.VPTypes.Constants;
+using Xunit;
+
+public class StartupTests
+{
+    [Fact]
+    public void CommandLineSwitchesAreSet()
+    {
+        Program.ReadCommandLineSwitches(new[] { "DIAG_SCL_DEBUGGER", "COM_TRACE_LEVEL=3" });
+
+        Assert.True(VPBindingManager.Instance.IsDiagSclDebuggerActive);
+        Assert.False(VPBindingManager.Instance.IsVBockAWLImportExportActive);
+        Assert.Equal(3, VPBindingManager.Instance.CommunicationTraceLevel);
+    }
+
+    [Fact]
+    public void LogLinesGoToTheLogFileAndErrorsToTheOutput()
+    {
+        var machine = new VPFrameworkStartupMachine();
+        machine.InitializeFileManager();
+        machine.InitializeLogManager();
+        machine.InitializeOutputManager();
+        var marker = Guid.NewGuid().ToString();
+
+        VPLoggingFunctions.Write(this, "info " + marker, VPLogCategory.Info);
+        VPLoggingFunctions.Debug(this, "debug " + marker);
+        new ZaldaVanException(this, "::Test", "error " + marker).Flush();
+        machine.LogManager.Flush();
+
+        var log = File.ReadAllText(Path.Combine(VPFileManager.Instance.BasePathToLogDir, "Pelnolia.ZaldaVan.log"));
+        Assert.Contains("[Info] StartupTests: info " + marker, log);
+        Assert.DoesNotContain("debug " + marker, log);
+        var output = VPBindingManager.Instance.OutputManager.Controllers[SVPOutputControllerIds.LogOutputController].GetOutputList();
+        Assert.Contains(output, entry => entry.Message == "error " + marker);
+    }
+
+    [Fact]
+    public void WithoutLicenceTheLicensedFeaturesAreOff()
+    {
+        var machine = new VPFrameworkStartupMachine();
+        machine.InitializeFeatureToggles();
+
+        var toggle = machine.ToggleManager.GetFeatureToggle("device", "pduSize960");
+        Assert.False(toggle.IsOn);
+        Assert.Equal(0, toggle.RunActionIfOn(() => 960));
+        Assert.Null(machine.ToggleManager.GetFeatureToggle("device", "unknown"));
+    }
+
+    // The language managers need PresentationCore (IVPCommandExecuter), so under Mono only the files are read:
+    // a text id the code asks for lies within the id range of its file and has its text in every language.
+    [Theory]
+    [InlineData("Pelnolia.ZaldaVan.xml", 5000037, "free")]
+    [InlineData("Main.xml", 100035027, "The action execution failed.")]
+    public void TextIdsAreFoundInTheLanguageFiles(string document, int id, string englishText)
+    {
+        var languageDir = VPFileManager.Instance.BasePathToLanguageFiles;
+        var keys = XDocument.Load(Path.Combine(languageDir, "Languages.xml")).Descendants("language").Select(l => l.Attribute("key").Value).ToList();
+        Assert.Contains("1033", keys);
+
+        foreach (var key in keys)
+        {
+            var root = VPFileManager.Instance.LoadXDocument(Path.Combine(languageDir, key, document)).Root;
+            Assert.InRange(id, (int)root.Attribute("MinID"), (int)root.Attribute("MaxID"));
+            var text = root.Descendants("item").Single(i => (int)i.Attribute("id") == id).Attribute("text").Value;
+            Assert.False(string.IsNullOrEmpty(text));
+            if (key == "1033")
+                Assert.Equal(englishText, text);
+        }
+    }
+}
