@@ -78,9 +78,10 @@ namespace Pelnolia.ZaldaVan.VPManagement
             InitializeOutputManager();
             InitializeLanguageManagers();
             InitializeFeatureToggles();
-            // Configuration manager (branch dl): VPBindingManager.Instance.ConfigurationManager = new VPConfigurationManager(path) { ToggleManager = ToggleManager }
-            // Data management (branch dl): connects the configured bindings
-            // Catalog manager: over the Catalogmanagement binding
+            // Steps joined with the data layer and the services:
+            //   configuration manager (new VPConfigurationManager(<configuration file>) { ToggleManager = ToggleManager }),
+            //   data management (connects the configured bindings), catalog manager (Catalogmanagement binding),
+            //   communication connector
             InitializeConsistencyManager();
             InitializeCompilerManagerHolder();
             InitializeGlobalProgressExtension();
@@ -88,11 +89,15 @@ namespace Pelnolia.ZaldaVan.VPManagement
         }
 
         /// <summary>
-        /// Sets up the user management (over the Usermanagement binding of the data management).
+        /// Initialises the user management set on <see cref="VPBindingManager.Instance"/> with the default connector
+        /// of the data management.
         /// </summary>
         public void InitializeUserManagement()
         {
-            IsUsermanagementInitialize = true;
+            VPBindingManager.UpdateSplashScreenMessage("User management");
+
+            // User management (IVPUserManagement over the Usermanagement binding): VPBindingManager.Instance.UserManagement is set by its own step
+            IsUsermanagementInitialize = VPBindingManager.Instance.UserManagement.Init(VPBindingManager.Instance.DataManagement.DefaultConnector);
         }
 
         #endregion
