@@ -737,12 +737,16 @@ namespace Pelnolia.ZaldaVan.VPGui
             _isClosingConfirmed = true;
         }
 
+        /// <summary>
+        /// Führt die Aktion im Thread der Oberfläche aus; aus einem anderen Thread wird sie in dessen
+        /// Warteschlange gestellt (in der Reihenfolge der Aufrufe).
+        /// </summary>
         private void OnUiThread(Action action)
         {
             if (Dispatcher.CheckAccess())
                 action();
             else
-                Dispatcher.Invoke(action);
+                Dispatcher.BeginInvoke(action);
         }
 
         /// <summary>

@@ -281,27 +281,28 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
             if (cmdExecuter == null)
                 return;
 
-            var bindings = new List<CommandBinding>();
             lock (_sync)
             {
                 if (_registrations.ContainsKey(cmdExecuter))
                     return;
+                var bindings = new List<CommandBinding>();
                 foreach (var command in AllCommands(cmdExecuter.Commands).Where(command => command.ModelCommand != null))
                 {
                     _routedCommands[command.ModelCommand] = command;
                     bindings.Add(new CommandBinding(command.ModelCommand, cmdExecuter.CommandExecuted, cmdExecuter.CommandCanExecute));
                 }
                 _registrations.Add(cmdExecuter, new VPCommandRegistration(ownerWindowContext, bindings));
-            }
 
-            if (_owner == null || bindings.Count == 0)
-                return;
-            var bindingArray = bindings.ToArray();
-            _owner.AppendCommandBinding(bindingArray, ownerWindowContext);
-            if (ownerWindowContext == null)
-            {
-                foreach (var floatedWindow in FloatedWindows)
-                    _owner.AppendCommandBinding(bindingArray, floatedWindow);
+                // Im Lock, damit das Anhängen nicht vor dem Leeren eines gleichzeitigen Erneuerns ankommt.
+                if (_owner == null || bindings.Count == 0)
+                    return;
+                var bindingArray = bindings.ToArray();
+                _owner.AppendCommandBinding(bindingArray, ownerWindowContext);
+                if (ownerWindowContext == null)
+                {
+                    foreach (var floatedWindow in _floatedWindows)
+                        _owner.AppendCommandBinding(bindingArray, floatedWindow);
+                }
             }
         }
 
@@ -346,7 +347,6 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
             if (_owner == null)
                 return;
 
-            CommandBinding[] bindings;
             lock (_sync)
             {
                 if (IsCommandNotificationSuspended)
@@ -357,12 +357,11 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
                         _pendingContexts.Add(context);
                     return;
                 }
-                bindings = BindingsOf(context);
+                _owner.ClearCommandBindings(context);
+                _owner.AppendCommandBinding(BindingsOf(context), context);
+                if (context == null)
+                    RebindFloatedWindows();
             }
-            _owner.ClearCommandBindings(context);
-            _owner.AppendCommandBinding(bindings, context);
-            if (context == null)
-                UpdateCommandBindingOfFloatedWindows();
         }
 
         private CommandBinding[] BindingsOf(UIElement context)
@@ -479,10 +478,14 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
         {
             if (_owner == null)
                 return;
-            CommandBinding[] bindings;
             lock (_sync)
-                bindings = BindingsOf(null);
-            foreach (var floatedWindow in FloatedWindows)
+                RebindFloatedWindows();
+        }
+
+        private void RebindFloatedWindows()
+        {
+            var bindings = BindingsOf(null);
+            foreach (var floatedWindow in _floatedWindows)
             {
                 _owner.ClearCommandBindings(floatedWindow);
                 _owner.AppendCommandBinding(bindings, floatedWindow);
@@ -498,13 +501,8 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
                 if (_floatedWindows.Contains(ownerWindowContext))
                     return;
                 _floatedWindows.Add(ownerWindowContext);
+                _owner?.AppendCommandBinding(BindingsOf(null), ownerWindowContext);
             }
-            if (_owner == null)
-                return;
-            CommandBinding[] bindings;
-            lock (_sync)
-                bindings = BindingsOf(null);
-            _owner.AppendCommandBinding(bindings, ownerWindowContext);
         }
 
         public void RemoveFloatedWindow(UIElement ownerWindowContext)
