@@ -116,6 +116,7 @@ namespace Pelnolia.ZaldaVan.VPGui
             _outputTimer.Start();
             RefreshProjectTree();
 
+            Loaded += OnLoaded;
             Closing += OnClosing;
             Closed += (sender, e) => Dispose();
         }
@@ -723,7 +724,18 @@ namespace Pelnolia.ZaldaVan.VPGui
 
         #endregion
 
-        #region Closing
+        #region Loading and closing
+
+        /// <summary>
+        /// Ist die Benutzerverwaltung noch nicht initialisiert, wird sie jetzt initialisiert; ihr Anmeldedialog
+        /// gehört dann zum sichtbaren Hauptfenster.
+        /// </summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= OnLoaded;
+            if (!IsUsermanagementInitialize)
+                InitializeUserManagement();
+        }
 
         private void OnClosing(object sender, CancelEventArgs e)
         {

@@ -322,12 +322,22 @@ namespace Pelnolia.ZaldaVan.VPManagement
             }
             applicationManager.CloseApplications(solution);
 
-            solution.CloseSolution();
-            ProjectSolution = null;
-            if (isExit)
-                solution.OnExit();
-            else
-                solution.Dispose();
+            // Die Objekte melden ihre Kommandos einzeln ab; die CommandBindings werden einmal am Ende erneuert.
+            var commandManager = _modelViewManager.CommandManager;
+            commandManager.IsCommandNotificationSuspended = true;
+            try
+            {
+                solution.CloseSolution();
+                ProjectSolution = null;
+                if (isExit)
+                    solution.OnExit();
+                else
+                    solution.Dispose();
+            }
+            finally
+            {
+                commandManager.IsCommandNotificationSuspended = false;
+            }
             VPCacheHolder.EventCache.CleanUpProjectEventMapping();
 
             OnProjectChanged();
