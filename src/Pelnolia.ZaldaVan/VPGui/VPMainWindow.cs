@@ -62,7 +62,7 @@ namespace Pelnolia.ZaldaVan.VPGui
         private readonly DispatcherTimer _outputTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
         private readonly VPDialogHost _dialogHost;
         private readonly List<UIElement> _modalDialogs = new List<UIElement>();
-        private VPCommands _commands = new VPCommands();
+        private readonly VPCommands _commands = new VPCommands();
         private VPProjectStatusMessage _statusMessage = new VPProjectStatusMessage();
         private VPCommandGroup _quickCommandGroup;
         private int _outputSignature = -1;
