@@ -45,7 +45,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
             RES5 = 254,
             GUID = 255,
             PelnoliaUndefined = UNKNOWN,
-            PelnoliaString = STRING,
+            PelnoliaString = RES1,     // not STRING: VPItemDataContent.SetData(IVPDataParameter) skips the value of this type
             PelnoliaBinary = BINARY,
             text = STRING,
         }

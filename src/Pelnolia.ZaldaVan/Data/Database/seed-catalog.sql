@@ -1,0 +1,93 @@
+-- Seed of the catalog database: the templates that the program asks for by name and the definitions that their code reads.
+-- Links below 1000 (the sequence content_link starts at 1000); running it again changes nothing.
+-- Contexts (VPAccessorDataContext.EVPDataSourceBaseContext): Item 65536, Modul 131072, Component 196608, Element 327680,
+-- Template 720896, ComponentTemplate 2097152, ElementTemplate 3145728.
+-- Values as the program stores them (VPDataConvertFunction): STRING (4) UTF-16LE, INT32 (107) big-endian.
+
+CREATE FUNCTION pg_temp.utf16(t text) RETURNS bytea LANGUAGE sql IMMUTABLE AS $$
+    SELECT coalesce(string_agg(set_byte(set_byte('\x0000'::bytea, 0, ascii(c) & 255), 1, ascii(c) >> 8), '' ORDER BY i), '\x'::bytea)
+    FROM unnest(string_to_array(t, NULL)) WITH ORDINALITY AS u(c, i)
+$$;
+
+-- Items: the default solution with its project, the document folder and document templates.
+INSERT INTO element (link, id, context, name, parent, class, base_type, type, category, "group", sort) VALUES
+    (1, md5('catalog/1')::uuid, 65536, 'defaultsolution', 0, 'item', 'projectSolution', 'projectSolution', '', '', 'template'),
+    (2, md5('catalog/2')::uuid, 65536, 'Project', 1, 'item', 'project', 'project', '', '', ''),
+    (3, md5('catalog/3')::uuid, 65536, 'Documents', 0, 'item', 'documents', 'documents', 'elementCollection', '', 'template'),
+    (4, md5('catalog/4')::uuid, 65536, 'Document', 0, 'item', 'documents', 'documents', 'document', '', 'template')
+ON CONFLICT (link) DO NOTHING;
+
+-- The CPU 300 of the default project and its CPU component.
+INSERT INTO component (link, id, context, name, owner_link, class, base_type, type, category, "group", sort, catalog_id, order_no, version) VALUES
+    (10, md5('catalog/10')::uuid, 131072, 'CPU 315-2 PN/DP', 2, 'device', 'cpu300', 'cpu300Device', 'cpuDevice', 'SYSTEM300', '', 'CPU315', '6ES7 315-2EH14-0AB0', 'V3.2'),
+    (11, md5('catalog/11')::uuid, 196608, 'CPU 315-2 PN/DP', 10, 'component', 'componentCPU', 'CPU 315-2 PN/DP', 'componentCPU', 'SYSTEM300', '', 'CPU315', '6ES7 315-2EH14-0AB0', 'V3.2')
+ON CONFLICT (link) DO NOTHING;
+
+-- The on-board elements of the CPU (the port hangs at the PROFINET interface) and the symbol table of the device.
+INSERT INTO element (link, id, context, name, owner_link, parent, class, base_type, type, category, "group", sort) VALUES
+    (20, md5('catalog/20')::uuid, 327680, 'MPI/DP', 11, 0, 'element', 'cpElement', 'dpInterface', 'onBoardElement', 'SYSTEM300', ''),
+    (21, md5('catalog/21')::uuid, 327680, 'PN-IO', 11, 0, 'element', 'cpElement', 'pnInterface', 'onBoardElement', 'SYSTEM300', ''),
+    (22, md5('catalog/22')::uuid, 327680, 'Port 1', 11, 21, 'element', 'portElement', 'pnPort', 'onBoardElement', 'SYSTEM300', ''),
+    (23, md5('catalog/23')::uuid, 327680, 'Symbol table', 10, 0, 'element', 'symbolTable', 'symbolTable', 'elementCollection', '', '')
+ON CONFLICT (link) DO NOTHING;
+
+-- The SLIO coupler 053-1PN00: a device template whose items are the coupler and a few SLIO I/O modules.
+INSERT INTO template (link, id, context, name, class, base_type, type, category, "group", sort, catalog_id, order_no, version,
+                      template_id, template_data_link, template_name) VALUES
+    (30, md5('catalog/30')::uuid, 720896, 'IM 053PN', 'device', 'slio', 'couplerDevice', 'slioDevice', 'SLIO', 'template', 'IM053PN', '053-1PN00', 'V1.0',
+     md5('catalog/30')::uuid, 30, 'IM 053PN')
+ON CONFLICT (link) DO NOTHING;
+
+INSERT INTO component (link, id, context, name, class, base_type, type, category, "group", sort, catalog_id, order_no, version) VALUES
+    (31, md5('catalog/31')::uuid, 196608, 'IM 053PN', 'component', 'componentIM', 'componentCoupler', 'componentSLIO', 'SLIO', '', 'IM053PN', '053-1PN00', 'V1.0'),
+    (32, md5('catalog/32')::uuid, 196608, 'DI 8xDC24V', 'component', 'componentSM', 'componentDI', 'ioComponent', 'SLIO', '', 'SM021', '021-1BF00', 'V1.0'),
+    (33, md5('catalog/33')::uuid, 196608, 'DO 8xDC24V 0.5A', 'component', 'componentSM', 'componentDO', 'ioComponent', 'SLIO', '', 'SM022', '022-1BF00', 'V1.0'),
+    (34, md5('catalog/34')::uuid, 196608, 'AI 4x12Bit 0(4)...20mA', 'component', 'componentSM', 'componentAI', 'ioComponent', 'SLIO', '', 'SM031', '031-1BD40', 'V1.0')
+ON CONFLICT (link) DO NOTHING;
+
+INSERT INTO template_item (link, template_data_link, component_data_link) VALUES
+    (40, 30, 31), (41, 30, 32), (42, 30, 33), (43, 30, 34)
+ON CONFLICT (link) DO NOTHING;
+
+-- The IM 361 of the catalog (VPDevice.CompleteImStructur asks for it by order number).
+INSERT INTO component (link, id, context, name, class, base_type, type, category, "group", sort, catalog_id, order_no, version) VALUES
+    (50, md5('catalog/50')::uuid, 2097152, 'IM 361', 'component', 'componentIM', 'IM 361', 'component300V', 'SYSTEM300', 'template', 'IM361', '6ES7 361-3CA01-0AA0', 'V1.0')
+ON CONFLICT (link) DO NOTHING;
+
+-- The template of the variables element (VPElementVariables.CreateTemplateItem).
+INSERT INTO element (link, id, context, name, class, base_type, type, category, "group", sort) VALUES
+    (60, md5('catalog/60')::uuid, 3145728, 'variablesElement', 'element', 'variablesElement', 'variablesElement', 'elementCollection', '', 'template')
+ON CONFLICT (link) DO NOTHING;
+
+-- Definitions (context 1) and configurations (context 2).
+INSERT INTO parameter (link, id, context, name, owner_link, value_type, value) VALUES
+    (100, md5('catalog/100')::uuid, 2, 'author', 1, 4, pg_temp.utf16('')),
+    (101, md5('catalog/101')::uuid, 2, 'name', 2, 4, pg_temp.utf16('Project')),
+    (102, md5('catalog/102')::uuid, 1, 'orderNo', 10, 4, pg_temp.utf16('6ES7 315-2EH14-0AB0')),
+    (103, md5('catalog/103')::uuid, 1, 'shortInfo', 10, 4, pg_temp.utf16('CPU 315-2 PN/DP')),
+    (104, md5('catalog/104')::uuid, 1, 'vendor', 10, 4, pg_temp.utf16('Pelnolia')),
+    (105, md5('catalog/105')::uuid, 2, 'name', 10, 4, pg_temp.utf16('PLC_1')),
+    (106, md5('catalog/106')::uuid, 2, 'comment', 10, 4, pg_temp.utf16('')),
+    (107, md5('catalog/107')::uuid, 1, 'orderNo', 11, 4, pg_temp.utf16('6ES7 315-2EH14-0AB0')),
+    (108, md5('catalog/108')::uuid, 1, 'templ_name', 11, 4, pg_temp.utf16('CPU 315-2 PN/DP')),
+    (109, md5('catalog/109')::uuid, 2, 'mpiAddress', 20, 107, int4send(2)),
+    (110, md5('catalog/110')::uuid, 2, 'deviceName', 21, 4, pg_temp.utf16('pn-io')),
+    (111, md5('catalog/111')::uuid, 1, 'orderNo', 30, 4, pg_temp.utf16('053-1PN00')),
+    (112, md5('catalog/112')::uuid, 1, 'shortInfo', 30, 4, pg_temp.utf16('053-1PN00')),
+    (113, md5('catalog/113')::uuid, 1, 'orderNo', 31, 4, pg_temp.utf16('053-1PN00')),
+    (114, md5('catalog/114')::uuid, 1, 'currentDemand', 31, 107, int4send(95)),
+    (115, md5('catalog/115')::uuid, 1, 'orderNo', 32, 4, pg_temp.utf16('021-1BF00')),
+    (116, md5('catalog/116')::uuid, 1, 'currentDemand', 32, 107, int4send(15)),
+    (117, md5('catalog/117')::uuid, 1, 'bitSizeInput', 32, 107, int4send(8)),
+    (118, md5('catalog/118')::uuid, 1, 'channelCountInput', 32, 107, int4send(8)),
+    (119, md5('catalog/119')::uuid, 1, 'orderNo', 33, 4, pg_temp.utf16('022-1BF00')),
+    (120, md5('catalog/120')::uuid, 1, 'currentDemand', 33, 107, int4send(20)),
+    (121, md5('catalog/121')::uuid, 1, 'bitSizeOutput', 33, 107, int4send(8)),
+    (122, md5('catalog/122')::uuid, 1, 'channelCountOutput', 33, 107, int4send(8)),
+    (123, md5('catalog/123')::uuid, 1, 'orderNo', 34, 4, pg_temp.utf16('031-1BD40')),
+    (124, md5('catalog/124')::uuid, 1, 'currentDemand', 34, 107, int4send(60)),
+    (125, md5('catalog/125')::uuid, 1, 'bitSizeInput', 34, 107, int4send(64)),
+    (126, md5('catalog/126')::uuid, 1, 'channelCountInput', 34, 107, int4send(4)),
+    (127, md5('catalog/127')::uuid, 1, 'orderNo', 50, 4, pg_temp.utf16('6ES7 361-3CA01-0AA0')),
+    (128, md5('catalog/128')::uuid, 1, 'orderNo', 60, 4, pg_temp.utf16('variablesElement'))
+ON CONFLICT (link) DO NOTHING;
