@@ -196,6 +196,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
                 // Read
                 using (var requestStream = new FileStream(fileFullPath, FileMode.Open, FileAccess.Read))
                     requestStream.CopyTo(fileStream);
+                fileStream.Position = 0;
 
                 // Deserialize
                 switch (option)
