@@ -30,9 +30,10 @@ namespace Pelnolia.ZaldaVan
                 startupMachine.StartTimeCalc();
                 startupMachine.BeginStartup();
                 startupMachine.InitializeUserManagement();
+                startupMachine.InitializeModelView();
                 startupMachine.FinishedTimeCalc();
 
-                // The window (model-view issue) follows here.
+                VPModelViewStartup.Run();
             }
             catch (Exception ex)
             {

@@ -5,10 +5,15 @@ using System.Xml.Linq;
 using Pelnolia.ZaldaVan;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement;
+using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPTypes.Constants;
 using Xunit;
 
+// The tests share VPBindingManager.Instance and its managers: they run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+[Collection("Database")]
 public class StartupTests
 {
     [Fact]
@@ -40,6 +45,21 @@ public class StartupTests
         Assert.DoesNotContain("debug " + marker, log);
         var output = VPBindingManager.Instance.OutputManager.Controllers[SVPOutputControllerIds.LogOutputController].GetOutputList();
         Assert.Contains(output, entry => entry.Message == "error " + marker);
+    }
+
+    [Fact]
+    public void ConfigurationAndDataManagementStepsConnectTheConfiguredBindings()
+    {
+        var machine = new VPFrameworkStartupMachine();
+        machine.InitializeFeatureToggles();
+        machine.InitializeConfigurationManager();
+        machine.InitializeDataManagement();
+
+        var configuration = VPBindingManager.Instance.ConfigurationManager;
+        Assert.Equal("localhost", configuration.GetAttributByName("binding", "host"));
+        Assert.Same(machine.ToggleManager, configuration.ToggleManager);
+        var dataManagement = VPBindingManager.Instance.DataManagement;
+        Assert.True(dataManagement.Exists(dataManagement.DefaultConnector));
     }
 
     [Fact]

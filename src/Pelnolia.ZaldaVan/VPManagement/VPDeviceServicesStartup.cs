@@ -26,8 +26,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
 
         /// <summary>
         /// Creates the communication connector (with this machine's network adapters and COM ports) and the compiler managers
-        /// and sets them on <see cref="VPBindingManager"/> and <see cref="VPCompilerManagerHolder"/>; when the model-view manager
-        /// is already set, it gets the PLC simulation engine and the Movicon project service.
+        /// and sets them on <see cref="VPBindingManager"/> and <see cref="VPCompilerManagerHolder"/>.
         /// </summary>
         public static void Initialize()
         {
@@ -38,14 +37,6 @@ namespace Pelnolia.ZaldaVan.VPManagement
 
             VPCompilerManagerHolder.Instance.RegisterCompilerManager(new VPPlcCompilerManager { Id = VPCompilerConstants.SystemCompilerManagerId });
             VPCompilerManagerHolder.Instance.RegisterCompilerManager(new VPPlcCompilerManager { Id = VPCompilerConstants.BackgroundCompilerManagerId });
-            VPBindingManager.Instance.CompilerManagerHolder = VPCompilerManagerHolder.Instance;
-
-            var modelViewManager = VPBindingManager.Instance.ModelViewManager;
-            if (modelViewManager != null)
-            {
-                modelViewManager.PlcSimulationEngine = CreatePlcSimulationEngine();
-                modelViewManager.HmiMoviconProjectService = CreateHmiMoviconProjectService();
-            }
         }
 
         /// <summary>

@@ -1,10 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Pelnolia.ZaldaVan.VPManagement.CompilerManagement;
+using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement.Toggle;
 using Pelnolia.ZaldaVan.VPManagement.Consistency;
+using Pelnolia.ZaldaVan.VPManagement.Datamanagement;
 using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPManagement.OutputManagement;
@@ -78,10 +81,9 @@ namespace Pelnolia.ZaldaVan.VPManagement
             InitializeOutputManager();
             InitializeLanguageManagers();
             InitializeFeatureToggles();
-            // Steps joined with the data layer and the services:
-            //   configuration manager (new VPConfigurationManager(<configuration file>) { ToggleManager = ToggleManager }),
-            //   data management (connects the configured bindings), catalog manager (Catalogmanagement binding),
-            //   communication connector
+            InitializeConfigurationManager();
+            InitializeDataManagement();
+            InitializeCommunicationConnector();
             InitializeConsistencyManager();
             InitializeCompilerManagerHolder();
             InitializeGlobalProgressExtension();
@@ -162,6 +164,51 @@ namespace Pelnolia.ZaldaVan.VPManagement
 
             ToggleManager = new VPFeatureToggleManager();
             ToggleManager.IntializeRepository(new VPLicenceManagerSpeed7Studio(), false);
+        }
+
+        /// <summary>
+        /// The configuration manager: reads the program's configuration Data/ZaldaVan.config.xml.
+        /// </summary>
+        public void InitializeConfigurationManager()
+        {
+            VPBindingManager.UpdateSplashScreenMessage("Configuration");
+
+            var configurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ZaldaVan.config.xml");
+            VPBindingManager.Instance.ConfigurationManager = new VPConfigurationManager(configurationFile) { ToggleManager = ToggleManager };
+        }
+
+        /// <summary>
+        /// The data management: connects the bindings that the configuration names (the default connector).
+        /// </summary>
+        public void InitializeDataManagement()
+        {
+            VPBindingManager.UpdateSplashScreenMessage("Data management");
+
+            var dataManagement = new VPDataManagement();
+            dataManagement.Connect(VPBindingManager.Instance.ConfigurationManager.FrameworkConfiguration.GetNodesByName("connection").First(), true);
+            VPBindingManager.Instance.DataManagement = dataManagement;
+        }
+
+        /// <summary>
+        /// The communication connector with this machine's network adapters and COM ports, and the compiler managers.
+        /// </summary>
+        public void InitializeCommunicationConnector()
+        {
+            VPBindingManager.UpdateSplashScreenMessage("Communication");
+
+            VPDeviceServicesStartup.Initialize();
+        }
+
+        /// <summary>
+        /// The model-view manager with its managers, and the PLC simulation engine and the Movicon project service it holds.
+        /// </summary>
+        public void InitializeModelView()
+        {
+            VPBindingManager.UpdateSplashScreenMessage("Model view");
+
+            var modelViewManager = VPModelViewStartup.Initialize();
+            modelViewManager.PlcSimulationEngine = VPDeviceServicesStartup.CreatePlcSimulationEngine();
+            modelViewManager.HmiMoviconProjectService = VPDeviceServicesStartup.CreateHmiMoviconProjectService();
         }
 
         /// <summary>
