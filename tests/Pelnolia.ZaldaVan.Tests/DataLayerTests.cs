@@ -104,7 +104,7 @@ namespace Pelnolia.ZaldaVan.Tests
             Assert.Equal("Symbol table", cpu.SubObjects.Single(sub => sub.ItemClass.Value == "element").Name);
             var pn = cpu.SubObjects.Single(sub => sub.ItemClass.Value == "component").SubObjects.Single(element => element.Name == "PN-IO");
             Assert.Equal("Port 1", Assert.Single(pn.SubObjects).Name);
-            Assert.Equal(8, solution.CountOfAllChilds());
+            Assert.Equal(9, solution.CountOfAllChilds());
         }
 
         [DataObjectFact]

@@ -62,6 +62,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
             VPElementOnBoardIO.RegisterCreator();
             VPElementParameter.RegisterCreator();
             VPElementVariables.RegisterCreator();
+            VPElemS7HardwareConfiguration.RegisterCreator();
             return VPItemFactory.Instance.RegisterCreator(new VPCpu300DeviceCreator());
         }
 

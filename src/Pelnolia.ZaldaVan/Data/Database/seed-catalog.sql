@@ -31,6 +31,11 @@ INSERT INTO element (link, id, context, name, owner_link, parent, class, base_ty
     (23, md5('catalog/23')::uuid, 327680, 'Symbol table', 10, 0, 'element', 'symbolTable', 'symbolTable', 'elementCollection', '', '')
 ON CONFLICT (link) DO NOTHING;
 
+-- The hardware configuration of the CPU (VPElemS7HardwareConfiguration: address and connection manager, SDB parameters).
+INSERT INTO element (link, id, context, name, owner_link, parent, class, base_type, type, category, "group", sort) VALUES
+    (24, md5('catalog/24')::uuid, 327680, 'Hardware configuration', 11, 0, 'element', 's7HardwareProject', 's7HardwareProject', 'configurationProject', 'SYSTEM300', '')
+ON CONFLICT (link) DO NOTHING;
+
 -- The SLIO coupler 053-1PN00: a device template whose items are the coupler and a few SLIO I/O modules.
 INSERT INTO template (link, id, context, name, class, base_type, type, category, "group", sort, catalog_id, order_no, version,
                       template_id, template_data_link, template_name) VALUES
