@@ -18,11 +18,18 @@ INSERT INTO usermgm_user (id, guid, name, full_name, profile_link, security_link
     (1, md5('user/1')::uuid, 'admin', 'Administrator', 1, 1)
 ON CONFLICT (id) DO NOTHING;
 
+-- The password of admin is "admin". A password is stored as the SHA-256 hash of the UTF-8 text <user guid><password>
+-- (VPUserManagement).
+INSERT INTO usermgm_password (id, user_link, password) VALUES
+    (1, 1, sha256(convert_to(md5('user/1')::uuid::text || 'admin', 'UTF8')))
+ON CONFLICT (id) DO NOTHING;
+UPDATE usermgm_user SET password_link = 1 WHERE id = 1 AND password_link = 0;
+
 -- New rows get ids from 100 on.
 DO $$
 DECLARE t text;
 BEGIN
-    FOREACH t IN ARRAY ARRAY['usermgm_right', 'usermgm_security_role', 'usermgm_profile', 'usermgm_role2right', 'usermgm_profile2right', 'usermgm_user'] LOOP
+    FOREACH t IN ARRAY ARRAY['usermgm_right', 'usermgm_security_role', 'usermgm_profile', 'usermgm_role2right', 'usermgm_profile2right', 'usermgm_user', 'usermgm_password'] LOOP
         EXECUTE format('SELECT setval(pg_get_serial_sequence(%L, ''id''), greatest(100, (SELECT max(id) FROM %I)))', t, t);
     END LOOP;
 END $$;
