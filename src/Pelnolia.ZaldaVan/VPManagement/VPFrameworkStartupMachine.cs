@@ -82,10 +82,12 @@ namespace Pelnolia.ZaldaVan.VPManagement
             //   configuration manager (new VPConfigurationManager(<configuration file>) { ToggleManager = ToggleManager }),
             //   data management (connects the configured bindings), catalog manager (Catalogmanagement binding),
             //   communication connector
+            InitializeCatalogManager();
             InitializeConsistencyManager();
             InitializeCompilerManagerHolder();
             InitializeGlobalProgressExtension();
             RegisterItemCreators();
+            InitializeUserManagementManager();
         }
 
         /// <summary>
@@ -211,6 +213,26 @@ namespace Pelnolia.ZaldaVan.VPManagement
             VPComponent200VCoupler.RegisterCreator();
             VP200VCouplerDevice.RegisterCreator();
             VPSlioCouplerDevice.RegisterCreator();
+        }
+
+        /// <summary>
+        /// The user management over the Usermanagement binding of the data management; <see cref="InitializeUserManagement"/> loads it.
+        /// </summary>
+        public void InitializeUserManagementManager()
+        {
+            VPBindingManager.Instance.UserManagement = new Usermanagement.VPUserManagement(VPBindingManager.Instance.DataManagement);
+        }
+
+        /// <summary>
+        /// The catalog manager: loads the catalogs with their groups and items from the Catalogmanagement binding of the data management.
+        /// </summary>
+        public void InitializeCatalogManager()
+        {
+            VPBindingManager.UpdateSplashScreenMessage("Catalog");
+
+            var catalogManager = new Catalogmanagement.VPCatalogManager(VPBindingManager.Instance.DataManagement);
+            catalogManager.InitializeCatalogs();
+            VPBindingManager.Instance.CatalogManager = catalogManager;
         }
 
         #endregion

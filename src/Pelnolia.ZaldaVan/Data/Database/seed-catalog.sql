@@ -91,3 +91,18 @@ INSERT INTO parameter (link, id, context, name, owner_link, value_type, value) V
     (127, md5('catalog/127')::uuid, 1, 'orderNo', 50, 4, pg_temp.utf16('6ES7 361-3CA01-0AA0')),
     (128, md5('catalog/128')::uuid, 1, 'orderNo', 60, 4, pg_temp.utf16('variablesElement'))
 ON CONFLICT (link) DO NOTHING;
+
+-- The catalog tree (context ElementGroup 262144, VPCatalogManager): a catalog (class catalog), its groups (parent: the catalog;
+-- their ids are the filter ids of the systems, VPCatalogItemFilterIds.Filter300 and FilterSLIO) and the items of a group
+-- (parent: the group), each naming its template (data_template_link, data_template_guid).
+INSERT INTO element (link, id, context, name, parent, class, data_template_link, data_template_guid) VALUES
+    (200, md5('catalog/200')::uuid, 262144, 'Hardware', 0, 'catalog', 0, NULL),
+    (201, 'd7a9ffcc-59c4-4ed8-819c-08031f6fb9c0', 262144, 'SYSTEM 300', 200, 'catalogGroup', 0, NULL),
+    (202, 'fd5af844-ade1-4650-8967-a6f97d720c63', 262144, 'SLIO', 200, 'catalogGroup', 0, NULL),
+    (210, md5('catalog/210')::uuid, 262144, 'CPU 315-2 PN/DP', 201, 'catalogItem', 10, md5('catalog/10')::uuid),
+    (211, md5('catalog/211')::uuid, 262144, 'IM 361', 201, 'catalogItem', 50, md5('catalog/50')::uuid),
+    (212, md5('catalog/212')::uuid, 262144, 'IM 053PN', 202, 'catalogItem', 30, md5('catalog/30')::uuid),
+    (213, md5('catalog/213')::uuid, 262144, 'DI 8xDC24V', 202, 'catalogItem', 32, md5('catalog/32')::uuid),
+    (214, md5('catalog/214')::uuid, 262144, 'DO 8xDC24V 0.5A', 202, 'catalogItem', 33, md5('catalog/33')::uuid),
+    (215, md5('catalog/215')::uuid, 262144, 'AI 4x12Bit 0(4)...20mA', 202, 'catalogItem', 34, md5('catalog/34')::uuid)
+ON CONFLICT (link) DO NOTHING;
