@@ -83,11 +83,13 @@ namespace Pelnolia.ZaldaVan.VPManagement
             InitializeFeatureToggles();
             InitializeConfigurationManager();
             InitializeDataManagement();
+            InitializeCatalogManager();
             InitializeCommunicationConnector();
             InitializeConsistencyManager();
             InitializeCompilerManagerHolder();
             InitializeGlobalProgressExtension();
             RegisterItemCreators();
+            InitializeUserManagementManager();
         }
 
         /// <summary>
@@ -258,6 +260,26 @@ namespace Pelnolia.ZaldaVan.VPManagement
             VPComponent200VCoupler.RegisterCreator();
             VP200VCouplerDevice.RegisterCreator();
             VPSlioCouplerDevice.RegisterCreator();
+        }
+
+        /// <summary>
+        /// The user management over the Usermanagement binding of the data management; <see cref="InitializeUserManagement"/> loads it.
+        /// </summary>
+        public void InitializeUserManagementManager()
+        {
+            VPBindingManager.Instance.UserManagement = new Usermanagement.VPUserManagement(VPBindingManager.Instance.DataManagement);
+        }
+
+        /// <summary>
+        /// The catalog manager: loads the catalogs with their groups and items from the Catalogmanagement binding of the data management.
+        /// </summary>
+        public void InitializeCatalogManager()
+        {
+            VPBindingManager.UpdateSplashScreenMessage("Catalog");
+
+            var catalogManager = new Catalogmanagement.VPCatalogManager(VPBindingManager.Instance.DataManagement);
+            catalogManager.InitializeCatalogs();
+            VPBindingManager.Instance.CatalogManager = catalogManager;
         }
 
         #endregion
