@@ -108,6 +108,18 @@ namespace Pelnolia.ZaldaVan.Tests
         }
 
         [DataObjectFact]
+        public void ProjectManager_TemplateMovesToTheProjectBindingAndSaves()
+        {
+            var template = VPProjectManager.LoadProjectTemplate(Db.Management, Db.Connector);
+
+            Assert.Equal("projectSolution", template.ItemType.Value);
+            Assert.Equal(EVPBindingType.Projectmanagement, template.Accessor.DataSource.TypeOfBinding);
+            Assert.Equal(EVPItemStatus.Added, template.Status);
+            Assert.True(template.Save());
+            Assert.NotNull(Db.Management.GetProjectSolutionData(Db.Connector, template.DataGuid));
+        }
+
+        [DataObjectFact]
         public void ChangedConfiguration_IsReadBackFromAFreshTree()
         {
             var solution = Db.DefaultSolution();
