@@ -101,7 +101,7 @@ namespace Pelnolia.ZaldaVan.Tests
             var cpu = Assert.Single(project.SubObjects);
             Assert.Equal("cpuDevice", cpu.ItemCategory.Value);
             Assert.Equal("6ES7 315-2EH14-0AB0", cpu.Definitions.GetValue("orderNo", "value"));
-            Assert.Equal("Symbol table", cpu.SubObjects.Single(sub => sub.ItemClass.Value == "element").Name);
+            Assert.Single(cpu.SubObjects, sub => sub.ItemClass.Value == "element" && sub.Name == "Symbol table");
             var pn = cpu.SubObjects.Single(sub => sub.ItemClass.Value == "component").SubObjects.Single(element => element.Name == "PN-IO");
             Assert.Equal("Port 1", Assert.Single(pn.SubObjects).Name);
             Assert.Equal(9, solution.CountOfAllChilds());

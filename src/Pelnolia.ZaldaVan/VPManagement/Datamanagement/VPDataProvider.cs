@@ -190,6 +190,8 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement
         {
             var rowType = VPDataTables.ContentRow(context);
             var rows = Select(rowType, conditions).Cast<VPDataContent>().ToList();
+            // Ebene für Ebene, Eltern vor ihren Kindern: die Datenobjekte hängen ein Kind ohne Eltern-Id an ihr letztes Eltern-Element.
+            rows = rows.OrderBy(row => Depth(row, rows)).ThenBy(row => row.DataLink).ToList();
             var ids = rows.ToDictionary(row => row.DataLink, row => row.Id);
 
             foreach (var row in rows)
@@ -220,6 +222,14 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement
                     Tag = tag,
                 };
             }
+        }
+
+        private static int Depth(VPDataContent row, List<VPDataContent> rows)
+        {
+            var depth = 0;
+            for (var parent = (row as VPDataElement)?.Parent ?? 0; parent > 0; depth++)
+                parent = (rows.FirstOrDefault(other => other.DataLink == parent) as VPDataElement)?.Parent ?? 0;
+            return depth;
         }
 
         private static KeyValuePair<string, object> Condition(string column, object value)
