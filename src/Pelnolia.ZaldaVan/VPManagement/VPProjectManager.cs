@@ -146,16 +146,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <summary>
         /// Schließt die offene Lösung und öffnet die Lösung aus der Projektdatenbank der Verbindung.
         /// </summary>
-        /// <param name="callback">Erhält die Meldungen und ob die Lösung geöffnet wurde.</param>
+        /// <param name="callback">Erhält die Meldungen und ob die Lösung geöffnet wurde; bricht der Anwender das
+        /// Schließen der offenen Lösung ab, wird nichts geöffnet und nichts gemeldet.</param>
         public bool OpenProject(Guid connectorId, Guid projectId, string projectName, Action<StringBuilder, bool> callback)
         {
+            if (!CloseProject())
+                return false;
+
             var messages = new StringBuilder();
             var opened = false;
             try
             {
-                if (!CloseProject())
-                    return false;
-
                 if (!ProjectExists(connectorId, projectId))
                 {
                     messages.AppendLine(string.Format(ZaldaVanLanguageManager.Instance.GetText(TextProjectNotFound, "@Das Projekt {0} gibt es nicht."), projectName));
