@@ -596,6 +596,8 @@ namespace Pelnolia.ZaldaVan.VPGui
             switch ((EZaldaVanCommandIdentifier)command.Identifier)
             {
                 case EZaldaVanCommandIdentifier.New:
+                    e.CanExecute = VPBindingManager.Instance.UserManagement?.CurrentUser != null;
+                    break;
                 case EZaldaVanCommandIdentifier.Open:
                 case EZaldaVanCommandIdentifier.Close:
                 case EZaldaVanCommandIdentifier.HiddenCommandShowLoginDialog:
@@ -727,14 +729,17 @@ namespace Pelnolia.ZaldaVan.VPGui
         #region Loading and closing
 
         /// <summary>
-        /// Ist die Benutzerverwaltung noch nicht initialisiert, wird sie jetzt initialisiert; ihr Anmeldedialog
-        /// gehört dann zum sichtbaren Hauptfenster.
+        /// Ist die Benutzerverwaltung noch nicht initialisiert, wird sie jetzt initialisiert; ist niemand
+        /// angemeldet, erscheint der Anmeldedialog zum sichtbaren Hauptfenster (ein neues Projekt braucht den
+        /// angemeldeten Benutzer als Autor).
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             Loaded -= OnLoaded;
             if (!IsUsermanagementInitialize)
                 InitializeUserManagement();
+            if (IsUsermanagementInitialize && VPBindingManager.Instance.UserManagement.CurrentUser == null)
+                VPDialogProviderFactory.ShowUserLoginDialog();
         }
 
         private void OnClosing(object sender, CancelEventArgs e)
