@@ -65,6 +65,16 @@ namespace Pelnolia.ZaldaVan.Tests
         }
 
         [Fact]
+        public void VPBinary_InsertsAtThePositionAndIgnoresATooShortArray()
+        {
+            var binary = new VPBinary { Bytes = new byte[4] };
+            binary.InsertBytes(1, new byte[] { 0xAA, 0xBB });
+            binary.InsertTwoBytes(3, 0x1234);
+
+            Assert.Equal(new byte[] { 0x00, 0xAA, 0xBB, 0x00 }, binary.Bytes);
+        }
+
+        [Fact]
         public void BitHelper_SetBitsCopiesBitsToOffset()
         {
             Assert.Equal(0b1011_1001, BitHelper.SetBits(0b10, 2, 2, 0b1011_0101));

@@ -25,11 +25,21 @@ namespace Pelnolia.ZaldaVan.Tests
         }
 
         [Fact]
+        public void SByte_IsTakenAsInt8()
+        {
+            var content = VPContentValueFactory.Instance.CreateContentValue((sbyte)-3);
+
+            Assert.Equal(EVPValueType.INT8, content.ValueType);
+            Assert.Equal("0xFD", MakeSqlBinaryStream(ConvertToBinary(content).ToArray()));
+        }
+
+        [Fact]
         public void DateTime_IsStoredAsSecondsSince1984()
         {
             var content = VPContentValueFactory.Instance.CreateContentValue(86400, EVPValueType.DATETIME);
 
             Assert.Equal(new DateTime(1984, 1, 2, 0, 0, 0, DateTimeKind.Utc), content.GetValueAsType<DateTime>().ToUniversalTime());
+            Assert.Equal(86400, content.GetValueAsType<int>());
             Assert.Equal("0x00015180", MakeSqlBinaryStream(ConvertToBinary(content).ToArray()));
         }
 

@@ -653,7 +653,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
                 {
                     case TypeCode.Object: return EVPValueType.BINARY;
                     case TypeCode.Boolean: return EVPValueType.BIT;
-                    case TypeCode.SByte:
+                    case TypeCode.SByte: return EVPValueType.INT8;
                     case TypeCode.Char: return EVPValueType.UINT8;
                     case TypeCode.Byte: return EVPValueType.BYTE;
 

@@ -61,7 +61,7 @@ namespace Pelnolia.ZaldaVan.VPFunctions
 
         public void InsertTwoBytes(int position, int value)
         {
-            if (Bytes.Length < (position + 1)) return;
+            if (Bytes.Length < (position + 2)) return;
 
             ByteHelper.Instance.Integer0 = value;
             Bytes[position] = ByteHelper.Instance.Byte1;
@@ -70,7 +70,7 @@ namespace Pelnolia.ZaldaVan.VPFunctions
 
         public void InsertTwoBytesRev(int position, int value)
         {
-            if (Bytes.Length < (position + 1)) return;
+            if (Bytes.Length < (position + 2)) return;
 
             ByteHelper.Instance.Integer0 = value;
             Bytes[position] = ByteHelper.Instance.Byte0;
@@ -128,7 +128,7 @@ namespace Pelnolia.ZaldaVan.VPFunctions
         {
             foreach (byte byteItem in bytes)
             {
-                Bytes[++position] = byteItem;
+                Bytes[position++] = byteItem;
             }
         }
 

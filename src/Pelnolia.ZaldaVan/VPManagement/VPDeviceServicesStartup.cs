@@ -1,14 +1,12 @@
 using System.Net;
 using System.Runtime.InteropServices;
-using Pelnolia.ZaldaVan.VPManagement.CompilerManagement;
-using Pelnolia.ZaldaVan.VPManagement.Hmi.HmiMovicon;
 using Pelnolia.ZaldaVan.VPManagement.OnlineManagement;
 
 namespace Pelnolia.ZaldaVan.VPManagement
 {
     /// <summary>
     /// Creates the services of the device and bus model at start-up and sets them where their callers look for them:
-    /// the communication connector, the PLC compiler managers, the PLC simulation engine and the Movicon project service.
+    /// the communication connector and the PLC simulation engine.
     /// </summary>
     [ComVisible(false)]
     public static class VPDeviceServicesStartup
@@ -25,8 +23,8 @@ namespace Pelnolia.ZaldaVan.VPManagement
         #region Start-up
 
         /// <summary>
-        /// Creates the communication connector (with this machine's network adapters and COM ports) and the compiler managers
-        /// and sets them on <see cref="VPBindingManager"/> and <see cref="VPCompilerManagerHolder"/>.
+        /// Creates the communication connector (with this machine's network adapters and COM ports) and sets it on
+        /// <see cref="VPBindingManager"/>.
         /// </summary>
         public static void Initialize()
         {
@@ -34,9 +32,6 @@ namespace Pelnolia.ZaldaVan.VPManagement
             connector.RefreshNetworkAdapters();
             connector.RegisterComPorts();
             VPBindingManager.Instance.CommunicationConnector = connector;
-
-            VPCompilerManagerHolder.Instance.RegisterCompilerManager(new VPPlcCompilerManager { Id = VPCompilerConstants.SystemCompilerManagerId });
-            VPCompilerManagerHolder.Instance.RegisterCompilerManager(new VPPlcCompilerManager { Id = VPCompilerConstants.BackgroundCompilerManagerId });
         }
 
         /// <summary>
@@ -45,14 +40,6 @@ namespace Pelnolia.ZaldaVan.VPManagement
         public static IVPPlcSimulationEngine CreatePlcSimulationEngine()
         {
             return new VPPlcSimulationEngine(PlcSimulationIpAddress);
-        }
-
-        /// <summary>
-        /// Creates the Movicon project service (stand-in), for the model-view manager.
-        /// </summary>
-        public static IVPHmiMoviconProjectService CreateHmiMoviconProjectService()
-        {
-            return new VPHmiMoviconProjectService();
         }
 
         #endregion

@@ -192,7 +192,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         }
 
         /// <summary>
-        /// The communication connector with this machine's network adapters and COM ports, and the compiler managers.
+        /// The communication connector with this machine's network adapters and COM ports.
         /// </summary>
         public void InitializeCommunicationConnector()
         {
@@ -202,7 +202,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         }
 
         /// <summary>
-        /// The model-view manager with its managers, and the PLC simulation engine and the Movicon project service it holds.
+        /// The model-view manager with its managers, and the PLC simulation engine it holds.
         /// </summary>
         public void InitializeModelView()
         {
@@ -210,7 +210,6 @@ namespace Pelnolia.ZaldaVan.VPManagement
 
             var modelViewManager = VPModelViewStartup.Initialize();
             modelViewManager.PlcSimulationEngine = VPDeviceServicesStartup.CreatePlcSimulationEngine();
-            modelViewManager.HmiMoviconProjectService = VPDeviceServicesStartup.CreateHmiMoviconProjectService();
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
                 foreach (var exObj in aex.InnerExceptions)
                 {
                     if (exObj is TaskCanceledException)
-                        new ZaldaVanException(((TaskCanceledException)exObj).Task, "::SignalCancelOnRegisteredCancellationToken", string.Format(ZaldaVanLanguageManager.Instance.GetText(100101106, "@A task (Id: {0}) is canceled."), ((TaskCanceledException)exObj).Task.Status)) { Type = EVPErrorTypes.Warning }.Flush();
+                        new ZaldaVanException(((TaskCanceledException)exObj).Task, "::SignalCancelOnRegisteredCancellationToken", string.Format(ZaldaVanLanguageManager.Instance.GetText(100101106, "@A task (Id: {0}) is canceled."), ((TaskCanceledException)exObj).Task.Id)) { Type = EVPErrorTypes.Warning }.Flush();
                     else
                         new ZaldaVanException(exObj.Source, "::SignalCancelOnRegisteredCancellationToken", string.Format(ZaldaVanLanguageManager.Instance.GetText(100101107, "@A task is canceled with exception {0} - {1}."),exObj.GetType().Name, exObj.Message)).Flush();
                 }

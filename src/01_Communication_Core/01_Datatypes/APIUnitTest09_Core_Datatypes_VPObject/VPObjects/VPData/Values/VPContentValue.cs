@@ -277,7 +277,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
             }
             else if (type == typeof(int))
             {
-                ret = VPDataConvertFunction.GetUtcTimeStamp(Value);
+                ret = (int)VPDataConvertFunction.GetUtcTimeStamp(Value);
             }
 
             return (TValue)ret;
