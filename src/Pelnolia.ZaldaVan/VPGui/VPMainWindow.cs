@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows;
@@ -12,6 +13,7 @@ using System.Windows.Input;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using Pelnolia.ZaldaVan.VPManagement;
+using Pelnolia.ZaldaVan.VPManagement.Catalogmanagement;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
 using Pelnolia.ZaldaVan.VPManagement.DragDropManagement;
@@ -45,6 +47,13 @@ namespace Pelnolia.ZaldaVan.VPGui
         private const int TextNewName = 5000348;
         private const int TextProjectTree = 5000349;
         private const int TextOutput = 5000350;
+        private const int TextCatalog = 5000351;
+        private const int TextLanguage = 5000352;
+        private const int TextTime = 5000353;
+        private const int TextSource = 5000354;
+        private const int TextDevice = 5000355;
+        private const int TextMessage = 5000356;
+        private const string LanguageCommandText = "Language";
 
         #endregion
 
@@ -56,6 +65,10 @@ namespace Pelnolia.ZaldaVan.VPGui
         private readonly Menu _menu = new Menu();
         private readonly ToolBar _toolBar = new ToolBar();
         private readonly TreeView _projectTree = new TreeView();
+        private readonly TreeView _catalogTree = new TreeView();
+        private readonly GroupBox _projectTreeBox = new GroupBox();
+        private readonly GroupBox _catalogBox = new GroupBox();
+        private readonly GroupBox _outputBox = new GroupBox();
         private readonly TabControl _documents = new TabControl();
         private readonly ListView _output = new ListView();
         private readonly ObservableCollection<IVPOutputEntry> _outputEntries = new ObservableCollection<IVPOutputEntry>();
@@ -63,10 +76,13 @@ namespace Pelnolia.ZaldaVan.VPGui
         private readonly VPDialogHost _dialogHost;
         private readonly List<UIElement> _modalDialogs = new List<UIElement>();
         private readonly VPCommands _commands = new VPCommands();
+        private readonly Dictionary<VPLanguageItem, RoutedUICommand> _languageCommands = VPLanguageManager.Instance.Languages.ToDictionary(
+            language => language, language => new RoutedUICommand(LanguageCommandText, language.Key.ToString(CultureInfo.InvariantCulture), typeof(VPMainWindow)));
         private VPProjectStatusMessage _statusMessage = new VPProjectStatusMessage();
         private VPCommandGroup _quickCommandGroup;
         private int _outputSignature = -1;
         private bool _isClosingConfirmed;
+        private Point _catalogDragStart;
 
         #endregion
 
@@ -98,6 +114,7 @@ namespace Pelnolia.ZaldaVan.VPGui
             progressPanel.Children.Add(progressLabel);
             progressPanel.Children.Add(progressBar);
             BuildLayout(progressPanel);
+            ApplyTexts();
             Content = _root;
 
             _dialogHost = new VPDialogHost(this, progressPanel, progressLabel, progressBar);
@@ -143,26 +160,32 @@ namespace Pelnolia.ZaldaVan.VPGui
             _content.Children.Add(statusBar);
 
             BuildProjectTree();
+            BuildCatalogTree();
             BuildOutput();
 
             var workspace = new Grid();
             workspace.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(300) });
             workspace.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             workspace.ColumnDefinitions.Add(new ColumnDefinition());
+            workspace.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            workspace.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(260) });
             workspace.RowDefinitions.Add(new RowDefinition());
             workspace.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             workspace.RowDefinitions.Add(new RowDefinition { Height = new GridLength(180) });
 
-            var treeBox = new GroupBox { Header = ZaldaVanLanguageManager.Instance.GetText(TextProjectTree, "@Projekt"), Content = _projectTree };
-            AddToGrid(workspace, treeBox, 0, 0);
+            _projectTreeBox.Content = _projectTree;
+            AddToGrid(workspace, _projectTreeBox, 0, 0);
             AddToGrid(workspace, new GridSplitter { Width = 4, HorizontalAlignment = HorizontalAlignment.Stretch }, 0, 1);
             AddToGrid(workspace, _documents, 0, 2);
+            AddToGrid(workspace, new GridSplitter { Width = 4, HorizontalAlignment = HorizontalAlignment.Stretch }, 0, 3);
+            _catalogBox.Content = _catalogTree;
+            AddToGrid(workspace, _catalogBox, 0, 4);
             var splitter = new GridSplitter { Height = 4, HorizontalAlignment = HorizontalAlignment.Stretch };
             AddToGrid(workspace, splitter, 1, 0);
-            Grid.SetColumnSpan(splitter, 3);
-            var outputBox = new GroupBox { Header = ZaldaVanLanguageManager.Instance.GetText(TextOutput, "@Ausgabe"), Content = _output };
-            AddToGrid(workspace, outputBox, 2, 0);
-            Grid.SetColumnSpan(outputBox, 3);
+            Grid.SetColumnSpan(splitter, 5);
+            _outputBox.Content = _output;
+            AddToGrid(workspace, _outputBox, 2, 0);
+            Grid.SetColumnSpan(_outputBox, 5);
             _content.Children.Add(workspace);
 
             _root.Children.Add(_content);
@@ -205,16 +228,82 @@ namespace Pelnolia.ZaldaVan.VPGui
             _projectTree.Drop += OnProjectTreeDrop;
         }
 
+        /// <summary>
+        /// Der Katalogbaum des aktiven Katalogs; ein Katalogeintrag mit Vorlage wird mit ihrem Datenobjekt
+        /// (<see cref="VPDragDropManager.ItemDataFormat"/>) auf den Projektbaum gezogen.
+        /// </summary>
+        private void BuildCatalogTree()
+        {
+            var caption = new FrameworkElementFactory(typeof(TextBlock));
+            caption.SetBinding(TextBlock.TextProperty, new Binding("TreeCaption") { Mode = BindingMode.OneWay });
+            _catalogTree.ItemTemplate = new HierarchicalDataTemplate { ItemsSource = new Binding("SubItems"), VisualTree = caption };
+
+            var style = new Style(typeof(TreeViewItem));
+            style.Setters.Add(new Setter(TreeViewItem.IsExpandedProperty, new Binding("IsExpanded") { Mode = BindingMode.TwoWay }));
+            style.Setters.Add(new Setter(TreeViewItem.IsSelectedProperty, new Binding("IsSelected") { Mode = BindingMode.TwoWay }));
+            _catalogTree.ItemContainerStyle = style;
+
+            _catalogTree.ItemsSource = VPBindingManager.Instance.CatalogManager?.ActiveCatalog?.CatalogItems;
+            _catalogTree.PreviewMouseLeftButtonDown += (sender, e) => _catalogDragStart = e.GetPosition(_catalogTree);
+            _catalogTree.PreviewMouseMove += OnCatalogTreeMouseMove;
+        }
+
+        private void OnCatalogTreeMouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.LeftButton != MouseButtonState.Pressed)
+                return;
+            var distance = e.GetPosition(_catalogTree) - _catalogDragStart;
+            if (Math.Abs(distance.X) < SystemParameters.MinimumHorizontalDragDistance
+                && Math.Abs(distance.Y) < SystemParameters.MinimumVerticalDragDistance)
+                return;
+            var catalogItem = (e.OriginalSource as FrameworkElement)?.DataContext as IVPCatalogItem;
+            var template = catalogItem?.DataObject;
+            if (template != null)
+                DragDrop.DoDragDrop(_catalogTree, new DataObject(VPDragDropManager.ItemDataFormat, template), DragDropEffects.Copy);
+        }
+
         private void BuildOutput()
         {
             var view = new GridView();
             view.Columns.Add(new GridViewColumn { Header = "", DisplayMemberBinding = new Binding("ErrorType.UICaption"), Width = 80 });
-            view.Columns.Add(new GridViewColumn { Header = "Zeit", DisplayMemberBinding = new Binding("TimeStamp") { StringFormat = "{0:T}" }, Width = 80 });
-            view.Columns.Add(new GridViewColumn { Header = "Quelle", DisplayMemberBinding = new Binding("Source"), Width = 160 });
-            view.Columns.Add(new GridViewColumn { Header = "Gerät", DisplayMemberBinding = new Binding("DeviceName"), Width = 120 });
-            view.Columns.Add(new GridViewColumn { Header = "Meldung", DisplayMemberBinding = new Binding("Message"), Width = 700 });
+            view.Columns.Add(new GridViewColumn { DisplayMemberBinding = new Binding("TimeStamp") { StringFormat = "{0:T}" }, Width = 80 });
+            view.Columns.Add(new GridViewColumn { DisplayMemberBinding = new Binding("Source"), Width = 160 });
+            view.Columns.Add(new GridViewColumn { DisplayMemberBinding = new Binding("DeviceName"), Width = 120 });
+            view.Columns.Add(new GridViewColumn { DisplayMemberBinding = new Binding("Message"), Width = 700 });
             _output.View = view;
             _output.ItemsSource = _outputEntries;
+            _output.ContextMenu = new ContextMenu();
+            _output.ContextMenuOpening += OnOutputContextMenuOpening;
+        }
+
+        /// <summary>
+        /// Das Kontextmenü der Ausgabe: die Aktionen des gewählten Eintrags.
+        /// </summary>
+        private void OnOutputContextMenuOpening(object sender, ContextMenuEventArgs e)
+        {
+            var entry = _output.SelectedItem as IVPOutputEntry;
+            var menu = _output.ContextMenu;
+            menu.Items.Clear();
+            foreach (var action in entry?.Actions ?? Enumerable.Empty<IVPActionItem>())
+                menu.Items.Add(new MenuItem { Header = action.UICaption, Command = (action as VPActionItem)?.ContextMenuItemClickCommand, CommandParameter = entry });
+            if (menu.Items.Count == 0)
+                e.Handled = true;
+        }
+
+        /// <summary>
+        /// Die Texte des Fensters in der aktiven Sprache.
+        /// </summary>
+        private void ApplyTexts()
+        {
+            var texts = ZaldaVanLanguageManager.Instance;
+            _projectTreeBox.Header = texts.GetText(TextProjectTree, "@Projekt");
+            _catalogBox.Header = texts.GetText(TextCatalog, "@Katalog");
+            _outputBox.Header = texts.GetText(TextOutput, "@Ausgabe");
+            var columns = ((GridView)_output.View).Columns;
+            columns[1].Header = texts.GetText(TextTime, "@Zeit");
+            columns[2].Header = texts.GetText(TextSource, "@Quelle");
+            columns[3].Header = texts.GetText(TextDevice, "@Gerät");
+            columns[4].Header = texts.GetText(TextMessage, "@Meldung");
         }
 
         #endregion
@@ -231,7 +320,33 @@ namespace Pelnolia.ZaldaVan.VPGui
             _menu.Items.Clear();
             foreach (var group in _modelViewManager.CommandManager.UiCommandGroups)
                 _menu.Items.Add(CreateMenuItem(group));
+            _menu.Items.Add(CreateLanguageMenu());
             BuildToolBar();
+        }
+
+        /// <summary>
+        /// Das Menü der Sprachen: je Sprache ein RoutedUICommand mit dem Text "Language" und dem Schlüssel der Sprache
+        /// als Namen, den die Handler des Sprachmanagers ausführen (siehe <see cref="AddFrameworkBindings"/>).
+        /// </summary>
+        private MenuItem CreateLanguageMenu()
+        {
+            var languageMenu = new MenuItem { Header = ZaldaVanLanguageManager.Instance.GetText(TextLanguage, "@Sprache") };
+            foreach (var languageCommand in _languageCommands)
+                languageMenu.Items.Add(new MenuItem
+                {
+                    Header = VPLanguageManager.Instance.GetText(languageCommand.Key.CaptionId, languageCommand.Key.Name),
+                    Command = languageCommand.Value,
+                    CommandTarget = this,
+                });
+            return languageMenu;
+        }
+
+        /// <summary>
+        /// Die Beschriftung des Kommandos in der aktiven Sprache.
+        /// </summary>
+        private static string CaptionOf(VPCommand command)
+        {
+            return command.CaptionId != 0 ? ZaldaVanLanguageManager.Instance.GetText(command.CaptionId, command.Caption) : command.Caption;
         }
 
         private void BuildToolBar()
@@ -245,7 +360,7 @@ namespace Pelnolia.ZaldaVan.VPGui
                 if (command is VPCommandSeparator)
                     _toolBar.Items.Add(new Separator());
                 else if (command.ModelCommand != null)
-                    _toolBar.Items.Add(new Button { Content = command.Caption, Command = command.ModelCommand, CommandTarget = this, ToolTip = command.ModelCommand.Text });
+                    _toolBar.Items.Add(new Button { Content = CaptionOf(command), Command = command.ModelCommand, CommandTarget = this, ToolTip = CaptionOf(command) });
             }
         }
 
@@ -254,7 +369,7 @@ namespace Pelnolia.ZaldaVan.VPGui
             if (command is VPCommandSeparator)
                 return new Separator();
 
-            var menuItem = new MenuItem { Header = command.Caption };
+            var menuItem = new MenuItem { Header = CaptionOf(command) };
             if (command is VPCommandHeader)
             {
                 menuItem.FontWeight = FontWeights.Bold;
@@ -399,6 +514,11 @@ namespace Pelnolia.ZaldaVan.VPGui
             OnUiThread(() =>
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+                if (propertyName == "LanguageManager")
+                {
+                    ApplyTexts();
+                    BuildMenu();
+                }
                 if (propertyName != "ProjectManager")
                     return;
                 RefreshProjectTree();
@@ -671,6 +791,9 @@ namespace Pelnolia.ZaldaVan.VPGui
                 (sender, e) => e.CanExecute = ActiveProject != null));
             CommandBindings.Add(new CommandBinding(VPModelCommands.ProjectTreeNodeRename, OnProjectTreeNodeRename,
                 (sender, e) => e.CanExecute = RenameTarget(e.Parameter) != null));
+            foreach (var languageCommand in _languageCommands.Values)
+                CommandBindings.Add(new CommandBinding(languageCommand,
+                    VPLanguageManager.Instance.CommandExecuted, VPLanguageManager.Instance.CommandCanExecute));
         }
 
         private IVPCommandExecuter ActiveProject

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Pelnolia.ZaldaVan.VPManagement.CommandManagement;
+using Pelnolia.ZaldaVan.VPObjects.VPActionObjects;
 
 namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement
 {
@@ -10,7 +11,16 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement
 
         public IEnumerable<object> TreeItems
         {
-            get { return Commands.Where(IsItemTreeCommand).Select(cmd => cmd.ItemUI.ItemTree); }
+            get
+            {
+                return Commands.Where(IsItemTreeCommand).Select(cmd => (object)cmd.ItemUI.ItemTree)
+                    .Concat(SubItems.OfType<IVPItemUIOwner>().Where(IsShownInTree).Select(owner => owner.ItemUI.ItemTree));
+            }
+        }
+
+        private static bool IsShownInTree(IVPItemUIOwner owner)
+        {
+            return owner.ItemUI != null && owner.ItemUI.IsItemTree && owner.ItemUI.ItemTree.IsVisible;
         }
 
         private static bool IsItemTreeCommand(VPCommand command)
