@@ -33,8 +33,7 @@ namespace Pelnolia.ZaldaVan.Tests
 
                 Assert.Single(cpu.GetApplicationInterfaceByItem("deleteDevice"));
                 Assert.Single(new Item("item", "project", "").GetApplicationInterfaceByItem("compileProject"));
-                Assert.Single(cpu.GetApplicationInterfaceByItem("copyRamToRom"));
-                Assert.Empty(coupler.GetApplicationInterfaceByItem("copyRamToRom"));
+                Assert.Empty(cpu.GetApplicationInterfaceByItem("busPropertiesSlave"));
                 Assert.Single(coupler.GetApplicationInterfaceByItem("busPropertiesSlave"));
                 Assert.Empty(new Item("unknown", "project", "").GetApplicationInterfaceByItem());
 

@@ -95,4 +95,26 @@ public class StartupTests
                 Assert.Equal(englishText, text);
         }
     }
+
+    // Every captionId of the shipped configuration and every text id of the main window and its dialogs
+    // (5000342-5000356, 5000391-5000393) has its text in both languages, in the file whose id range holds it.
+    [Fact]
+    public void CaptionIdsAndWindowTextIdsHaveTextsInBothLanguages()
+    {
+        var ids = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ZaldaVan.config.xml")).Descendants()
+            .Where(node => node.Attribute("captionId") != null).Select(node => (int)node.Attribute("captionId"))
+            .Concat(Enumerable.Range(5000342, 15)).Concat(Enumerable.Range(5000391, 3)).Distinct().ToList();
+        foreach (var key in new[] { "1033", "1031" })
+        {
+            var languageDir = Path.Combine(VPFileManager.Instance.BasePathToLanguageFiles, key);
+            var zaldaVan = XDocument.Load(Path.Combine(languageDir, "Pelnolia.ZaldaVan.xml")).Root;
+            var main = XDocument.Load(Path.Combine(languageDir, "Main.xml")).Root;
+            foreach (var id in ids)
+            {
+                var root = id >= (int)zaldaVan.Attribute("MinID") && id <= (int)zaldaVan.Attribute("MaxID") ? zaldaVan : main;
+                var item = root.Descendants("item").SingleOrDefault(i => (int)i.Attribute("id") == id);
+                Assert.False(string.IsNullOrEmpty(item?.Attribute("text").Value), key + ": no text " + id);
+            }
+        }
+    }
 }
