@@ -1,11 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Input;
 using System.Xml.Linq;
 using Pelnolia.ZaldaVan;
+using Pelnolia.ZaldaVan.Tests;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.ConfigurationsManagement;
+using Pelnolia.ZaldaVan.VPManagement.Language;
 using Pelnolia.ZaldaVan.VPManagement.Logging;
 using Pelnolia.ZaldaVan.VPTypes.Constants;
 using Xunit;
@@ -116,5 +119,25 @@ public class StartupTests
                 Assert.False(string.IsNullOrEmpty(item?.Attribute("text").Value), key + ": no text " + id);
             }
         }
+    }
+
+    // The main window's language menu: a RoutedUICommand with the text "Language" and the language key as name,
+    // bound to the language manager's handlers. It switches the texts; the active language's command is disabled.
+    [DataObjectFact]
+    public void LanguageCommandSwitchesTheTexts()
+    {
+        var target = new System.Windows.UIElement();
+        var german = new RoutedUICommand("Language", "1031", typeof(StartupTests));
+        var english = new RoutedUICommand("Language", "1033", typeof(StartupTests));
+        foreach (var command in new[] { german, english })
+            target.CommandBindings.Add(new CommandBinding(command, VPLanguageManager.Instance.CommandExecuted, VPLanguageManager.Instance.CommandCanExecute));
+
+        german.Execute(null, target);
+        Assert.False(german.CanExecute(null, target));
+        Assert.Equal("Projekt", ZaldaVanLanguageManager.Instance.GetText(5000349));
+
+        english.Execute(null, target);
+        Assert.True(german.CanExecute(null, target));
+        Assert.Equal("Project", ZaldaVanLanguageManager.Instance.GetText(5000349));
     }
 }
