@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Sets up the PostgreSQL databases of the program on this machine: starts the server, creates the role pelnolia
 # and the databases dbpelnoliacatalog and dbpelnoliaproject from the schema and seeds in src/Pelnolia.ZaldaVan/Data/Database.
-# The settings match src/Pelnolia.ZaldaVan/Data/ZaldaVan.config.xml. Running it again changes nothing.
+# The settings match src/Pelnolia.ZaldaVan/Data/ZaldaVan.config.xml. Running it again changes nothing; databases set up from an older seed
+# are brought to the current one.
 # Needs Debian's postgresql package and root (it runs psql as the user postgres).
 set -e
 cd "$(dirname "$0")/.."

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Pelnolia.ZaldaVan.VPManagement;
@@ -66,13 +67,14 @@ namespace Pelnolia.ZaldaVan.Tests
         public static IVPItemDataObject DefaultSolution() => Management.GetProjectTemplate(Connector);
 
         /// <summary>
-        /// Class, type, name and the values of definitions and configurations of the object and its sub-objects.
+        /// Class, type, name and the values of definitions and configurations of the object and its sub-objects; the sub-objects
+        /// in the order of their descriptions (a project from the catalog loads its devices before its items, a saved one after).
         /// </summary>
         public static string Describe(IVPItemDataObject data) =>
             $"{data.ItemClass.Value}/{data.ItemType.Value}/{data.Name}"
             + string.Concat(data.Definitions.Data.OrderBy(d => d.Key).Select(d => $" d:{d.Key}={d.Value.GetValue("value")}"))
             + string.Concat(data.Configurations.Data.OrderBy(c => c.Key).Select(c => $" c:{c.Key}={c.Value.GetValue("value")}"))
-            + "(" + string.Join(",", data.SubObjects.Select(Describe)) + ")";
+            + "(" + string.Join(",", data.SubObjects.Select(Describe).OrderBy(text => text, StringComparer.Ordinal)) + ")";
     }
 
     /// <summary>
@@ -98,13 +100,31 @@ namespace Pelnolia.ZaldaVan.Tests
 
             Assert.Equal("projectSolution", solution.ItemType.Value);
             var project = Assert.Single(solution.SubObjects);
-            var cpu = Assert.Single(project.SubObjects);
+            var documents = Assert.Single(project.SubObjects, sub => sub.ItemClass.Value == "item");
+            Assert.Equal("documents/elementCollection", $"{documents.ItemType.Value}/{documents.ItemCategory.Value}");
+            var cpu = Assert.Single(project.SubObjects, sub => sub.ItemClass.Value == "device");
             Assert.Equal("cpuDevice", cpu.ItemCategory.Value);
             Assert.Equal("6ES7 315-2EH14-0AB0", cpu.Definitions.GetValue("orderNo", "value"));
             Assert.Single(cpu.SubObjects, sub => sub.ItemClass.Value == "element" && sub.Name == "Symbol table");
             var pn = cpu.SubObjects.Single(sub => sub.ItemClass.Value == "component").SubObjects.Single(element => element.Name == "PN-IO");
             Assert.Equal("Port 1", Assert.Single(pn.SubObjects).Name);
-            Assert.Equal(9, solution.CountOfAllChilds());
+            Assert.Equal(10, solution.CountOfAllChilds());
+        }
+
+        [Fact]
+        public void ProjectTemplate_HoldsTheRootOfItsDocuments()
+        {
+            var catalog = Db.Management.GetAccessor(Db.Connector, EVPBindingType.Catalogmanagement);
+            catalog.Context = EVPDataSourceBaseContext.ItemProject;
+            IVPDataElement project = null;
+            catalog.ReadData<IVPDataElement>(row => project = row, new VPDataAccessorReadArguments("Project"));
+            catalog.Context = EVPDataSourceBaseContext.Item;
+            var children = new List<IVPDataElement>();
+            catalog.ReadData<IVPDataElement>(children.Add, new VPDataAccessorReadArguments { ParentLink = project.DataLink });
+
+            var folder = Assert.Single(children);
+            // the attributes that the creator of VPDocumentFolder reads
+            Assert.Equal("item/documents/elementCollection", $"{folder.Class}/{folder.Type}/{folder.Category}");
         }
 
         [DataObjectFact]
@@ -141,7 +161,7 @@ namespace Pelnolia.ZaldaVan.Tests
         private static IVPItemDataObject Cpu(IVPItemDataObject solution)
         {
             solution.Init(-1);
-            return solution.SubObjects.Single().SubObjects.Single();
+            return solution.SubObjects.Single().SubObjects.Single(sub => sub.ItemClass.Value == "device");
         }
 
         [DataObjectFact]

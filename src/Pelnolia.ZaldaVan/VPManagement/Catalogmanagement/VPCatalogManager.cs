@@ -173,11 +173,12 @@ namespace Pelnolia.ZaldaVan.VPManagement.Catalogmanagement
         #region Templates
 
         /// <summary>
-        /// The component template of the system (the group of the template) with the order number.
+        /// The component template with the order number that the catalog files under the system (the group of its catalog group).
         /// </summary>
         public IVPItemDataObject GetComponentTemplateByOrder(string order, string systemName = "SYSTEM300")
         {
-            return ComponentItems.FirstOrDefault(item => item.OrderNumber == order && Template(item).Group == systemName)?.DataObject;
+            return ComponentItems.FirstOrDefault(item => item.OrderNumber == order && Catalogs.SelectMany(catalog => catalog.CatalogItems)
+                                                             .Any(folder => folder.DataElement.Group == systemName && folder.SubItems.Contains(item)))?.DataObject;
         }
 
         /// <summary>
