@@ -105,7 +105,10 @@ namespace Pelnolia.ZaldaVan.Tests
             var coupler = manager.CreateDeviceTemplate(manager.Slio053_1Dp00Guid);
             Assert.Equal("053-1PN00", coupler.Definitions.GetValue("orderNo", "value"));
             Assert.Equal(4, coupler.SubObjects.Count);
-            Assert.Equal("cpuDevice", manager.CreateDeviceTemplate(manager.Cpu315_2Ag12DpmGuid).ItemCategory.Value);
+            Assert.Equal("IM 053PN", coupler.Definitions.GetValue("templ_name", "value"));
+            var cpu = manager.CreateDeviceTemplate(manager.Cpu315_2Ag12DpmGuid);
+            Assert.Equal("cpuDevice", cpu.ItemCategory.Value);
+            Assert.Equal("CPU 315-2 PN/DP", cpu.Definitions.GetValue("templ_name", "value"));
         }
 
         [Fact]
@@ -148,6 +151,7 @@ namespace Pelnolia.ZaldaVan.Tests
             Assert.Equal(kind, $"{device.ItemClass.Value}/{device.ItemCategory.Value}/{device.ItemBaseType.Value}/{device.ItemType.Value}");
             Assert.Equal(componentKind, $"{component.ItemClass.Value}/{component.ItemCategory.Value}/{component.ItemBaseType.Value}/{component.ItemType.Value}");
             Assert.Equal(device.Definitions.GetValue("orderNo", "value"), component.Definitions.GetValue("orderNo", "value"));
+            Assert.Equal(name, device.Definitions.GetValue("templ_name", "value"));
         }
     }
 }

@@ -133,7 +133,12 @@ INSERT INTO parameter (link, id, context, name, owner_link, value_type, value) V
     (139, md5('catalog/139')::uuid, 1, 'maxNumberPeripheryModules', 90, 107, int4send(32)),
     (140, md5('catalog/140')::uuid, 1, 'orderNo', 91, 4, pg_temp.utf16('253-1DP00')),
     (141, md5('catalog/141')::uuid, 1, 'maxByteSizeIoRange', 91, 107, int4send(244)),
-    (142, md5('catalog/142')::uuid, 1, 'maxNumberAnalogModules', 91, 107, int4send(16))
+    (142, md5('catalog/142')::uuid, 1, 'maxNumberAnalogModules', 91, 107, int4send(16)),
+    (143, md5('catalog/143')::uuid, 1, 'templ_name', 10, 4, pg_temp.utf16('CPU 315-2 PN/DP')),
+    (144, md5('catalog/144')::uuid, 1, 'templ_name', 30, 4, pg_temp.utf16('IM 053PN')),
+    (145, md5('catalog/145')::uuid, 1, 'templ_name', 70, 4, pg_temp.utf16('CPU 015PN')),
+    (146, md5('catalog/146')::uuid, 1, 'templ_name', 80, 4, pg_temp.utf16('CPU 214PG')),
+    (147, md5('catalog/147')::uuid, 1, 'templ_name', 90, 4, pg_temp.utf16('IM 253DP'))
 ON CONFLICT (link) DO NOTHING;
 
 -- The catalog tree (context ElementGroup 262144, VPCatalogManager): a catalog (class catalog), its groups (parent: the catalog;
