@@ -149,7 +149,10 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                     return;
                 }
 
-                Value = (bool)value;
+                if (value is bool)
+                {
+                    Value = (bool)value;
+                }
             }
         }
 
@@ -448,7 +451,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
 
             if (typeof(TValue).IsEnum)
             {
-                type = typeof(double);
+                type = Enum.GetUnderlyingType(typeof(TValue));
             }
 
             var convResult = Convert.ChangeType(Value, type);
@@ -523,7 +526,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                     return;
                 }
 
-                Value = (XElement)value;
+                Value = TryCast(value);
             }
         }
 
@@ -590,7 +593,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                     return;
                 }
 
-                Value = (Guid)value;
+                Value = TryCast(value);
             }
         }
 
@@ -634,21 +637,21 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                         {
                             value = (uint)0;
                         }
-                        return new VPContentValueNumeric<uint>((uint)value, VPDataConvertFunction.EVPValueType.UINT32);
+                        return new VPContentValueNumeric<uint>(Convert.ToUInt32(value), VPDataConvertFunction.EVPValueType.UINT32);
 
                     case VPDataConvertFunction.EVPValueType.FLOAT:
                         if (value == null)
                         {
                             value = (float)0;
                         }
-                        return new VPContentValueNumeric<float>((float)value, type);
+                        return new VPContentValueNumeric<float>(Convert.ToSingle(value), type);
 
                     case VPDataConvertFunction.EVPValueType.DOUBLE:
                         if (value == null)
                         {
                             value = (double)0;
                         }
-                        return new VPContentValueNumeric<double>((double)value, type);
+                        return new VPContentValueNumeric<double>(Convert.ToDouble(value), type);
 
                     case VPDataConvertFunction.EVPValueType.BIT:
                         if (value == null)
@@ -662,7 +665,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                         {
                             value = (sbyte)0;
                         }
-                        return new VPContentValueNumeric<sbyte>((sbyte)value, type);
+                        return new VPContentValueNumeric<sbyte>(Convert.ToSByte(value), type);
 
                     case VPDataConvertFunction.EVPValueType.UINT16:
                     case VPDataConvertFunction.EVPValueType.WORD:
@@ -670,14 +673,14 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                         {
                             value = (ushort)0;
                         }
-                        return new VPContentValueNumeric<ushort>((ushort)value, VPDataConvertFunction.EVPValueType.UINT16);
+                        return new VPContentValueNumeric<ushort>(Convert.ToUInt16(value), VPDataConvertFunction.EVPValueType.UINT16);
 
                     case VPDataConvertFunction.EVPValueType.UINT64:
                         if (value == null)
                         {
                             value = (ulong)0;
                         }
-                        return new VPContentValueNumeric<ulong>((ulong)value, type);
+                        return new VPContentValueNumeric<ulong>(Convert.ToUInt64(value), type);
 
                     case VPDataConvertFunction.EVPValueType.UINT8:
                     case VPDataConvertFunction.EVPValueType.BYTE:
@@ -685,28 +688,28 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                         {
                             value = (byte)0;
                         }
-                        return new VPContentValueNumeric<byte>((byte)value, VPDataConvertFunction.EVPValueType.BYTE);
+                        return new VPContentValueNumeric<byte>(Convert.ToByte(value), VPDataConvertFunction.EVPValueType.BYTE);
 
                     case VPDataConvertFunction.EVPValueType.INT16:
                         if (value == null)
                         {
                             value = (short)0;
                         }
-                        return new VPContentValueNumeric<short>((short)value, type);
+                        return new VPContentValueNumeric<short>(Convert.ToInt16(value), type);
 
                     case VPDataConvertFunction.EVPValueType.INT32:
                         if (value == null)
                         {
                             value = (int)0;
                         }
-                        return new VPContentValueNumeric<int>((int)value, type);
+                        return new VPContentValueNumeric<int>(Convert.ToInt32(value), type);
 
                     case VPDataConvertFunction.EVPValueType.INT64:
                         if (value == null)
                         {
                             value = (long)0;
                         }
-                        return new VPContentValueNumeric<long>((long)value, type);
+                        return new VPContentValueNumeric<long>(Convert.ToInt64(value), type);
 
                     case VPDataConvertFunction.EVPValueType.STRING:
                         return new VPContentValueString(value == null ? string.Empty : value.ToString(), type);
@@ -725,9 +728,12 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                             else
                             {
                                 int dateTimeStamp;
+                                DateTime parsedDate;
                                 value = int.TryParse(value.ToString(), out dateTimeStamp)
                                     ? VPDataConvertFunction.GetLocalTime(dateTimeStamp)
-                                    : VPBaseDateTimestamps.TimeStampBase84;
+                                    : DateTime.TryParse(value.ToString(), out parsedDate)
+                                        ? parsedDate
+                                        : VPBaseDateTimestamps.TimeStampBase84;
                             }
                         }
                         return new VPContentValueDateTime((DateTime)value, type);
@@ -756,7 +762,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                         return new VPContentValueXml(GetXmlContent(value), type);
 
                     case VPDataConvertFunction.EVPValueType.GUID:
-                        return new VPContentValueGuid((Guid)value, type);
+                        return new VPContentValueGuid(value == null ? Guid.Empty : (Guid)value, type);
 
                     default:
                         return new VPContentValueString(value.ToString(), type);
