@@ -232,7 +232,8 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
                             if (activeInterface != "Com")
                                 continue;
 
-                            ActivePcCommunicationInterface = pcConnection;
+                            if (pcConnection != null)
+                                ActivePcCommunicationInterface = pcConnection;
                         }
                         break;
 
@@ -295,7 +296,8 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
                 return;
 
             var rootElement = new XElement("commuicationSettings");
-            rootElement.Add(new XAttribute("activeInterface", ActivePcCommunicationInterface.PortType.Type));
+            if (ActivePcCommunicationInterface != null)
+                rootElement.Add(new XAttribute("activeInterface", ActivePcCommunicationInterface.PortType.Type));
             if (ActivePcCommunicationInterface is IVPPcSimulationInterface)
                 rootElement.Add(new XAttribute("isSimulation", "true"));
             else
