@@ -168,7 +168,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
             base.LoadData(xElement);
             IsInitialized = false;
 
-            if (xElement.Attribute("adapterName") == null)
+            if (xElement == null || xElement.Attribute("adapterName") == null)
             {
                 IsInitialized = true;
                 return;
