@@ -14,6 +14,10 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPDocument
     {
         private static IVPItemDataObject _documentFolderTemplate;
 
+        private static IVPDataManagement _documentFolderTemplateManager;
+
+        private static Guid _documentFolderTemplateConnectorId;
+
         public static IVPItemDataObject GetDocumentFolderTemplate(this IVPDataManagement manager, Guid connectorId)
         {
             var templateId = Guid.Empty;
@@ -22,10 +26,14 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPDocument
 
             try
             {
-                if (_documentFolderTemplate != null)
+                if (_documentFolderTemplate != null && ReferenceEquals(_documentFolderTemplateManager, manager) && _documentFolderTemplateConnectorId == connectorId)
                 {
                     return _documentFolderTemplate;
                 }
+
+                _documentFolderTemplate = null;
+                _documentFolderTemplateManager = manager;
+                _documentFolderTemplateConnectorId = connectorId;
 
                 if (accessor != null)
                 {
@@ -63,6 +71,10 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPDocument
 
         private static IVPItemDataObject _documentTemplate;
 
+        private static IVPDataManagement _documentTemplateManager;
+
+        private static Guid _documentTemplateConnectorId;
+
         public static IVPItemDataObject GetDocumentTemplate(this IVPDataManagement manager, Guid connectorId)
         {
             var templateId = Guid.Empty;
@@ -71,10 +83,14 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPDocument
 
             try
             {
-                if (_documentTemplate != null)
+                if (_documentTemplate != null && ReferenceEquals(_documentTemplateManager, manager) && _documentTemplateConnectorId == connectorId)
                 {
                     return _documentTemplate;
                 }
+
+                _documentTemplate = null;
+                _documentTemplateManager = manager;
+                _documentTemplateConnectorId = connectorId;
 
                 if (accessor != null)
                 {
