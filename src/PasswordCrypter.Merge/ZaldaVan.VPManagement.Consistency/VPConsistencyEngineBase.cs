@@ -186,7 +186,15 @@ namespace Pelnolia.ZaldaVan.VPManagement.Consistency
             if (_activeConsistencyMembers.ContainsKey(consistencyMember))
             {
                 _consistencyMembersToQueue.TryAdd(consistencyMember, true);
-                return;
+                if (_activeConsistencyMembers.ContainsKey(consistencyMember))
+                {
+                    return;
+                }
+                bool queuedResult;
+                if (!_consistencyMembersToQueue.TryRemove(consistencyMember, out queuedResult))
+                {
+                    return;
+                }
             }
 
             if (_consistencyMembersToCheckDictionary.TryAdd(consistencyMember, true))
