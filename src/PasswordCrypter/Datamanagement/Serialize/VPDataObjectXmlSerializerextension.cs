@@ -59,7 +59,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
             File.Create(path).Dispose();
           }
 
-          using (var fs = File.Open(path, FileMode.Open))
+          using (var fs = File.Open(path, FileMode.Create))
           {
             using (var gzip = new GZipStream(fs, CompressionMode.Compress))
             {
