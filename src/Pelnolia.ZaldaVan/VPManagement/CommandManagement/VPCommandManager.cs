@@ -361,6 +361,8 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
                 _owner.AppendCommandBinding(BindingsOf(context), context);
                 if (context == null)
                     RebindFloatedWindows();
+                else if (_floatedWindows.Contains(context))
+                    _owner.AppendCommandBinding(BindingsOf(null), context);
             }
         }
 
@@ -489,6 +491,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.CommandManagement
             {
                 _owner.ClearCommandBindings(floatedWindow);
                 _owner.AppendCommandBinding(bindings, floatedWindow);
+                _owner.AppendCommandBinding(BindingsOf(floatedWindow), floatedWindow);
             }
         }
 
