@@ -77,7 +77,8 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement
         {
             var objectData = element.Element("objectData");
             var row = (VPDataContent)Activator.CreateInstance(VPDataTables.ContentRow(context));
-            ReadContent(objectData, row, 0);
+            var ownerData = element.Parent?.Element("objectData");
+            ReadContent(objectData, row, ownerData == null ? 0 : Number(ownerData, "link"));
 
             var baseInfo = (IVPDataBaseInfo)row;
             baseInfo.Class = Text(objectData, "class");
