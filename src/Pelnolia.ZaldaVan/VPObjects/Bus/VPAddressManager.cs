@@ -245,9 +245,10 @@ namespace Pelnolia.ZaldaVan.VPObjects.Bus
             var onBoardIo = element as VPElementOnBoardIO;
             if (onBoardIo != null)
             {
+                var ownerFieldbus = GetFieldbus(component.ItemOwner as IVPDevice);
                 if (onBoardIo.ByteSizeInput > 0)
                 {
-                    var entry = new VPAddressImageEntry(component, element, null, (uint)onBoardIo.ByteSizeInput, (uint)onBoardIo.BitSizeInput);
+                    var entry = new VPAddressImageEntry(component, element, ownerFieldbus, (uint)onBoardIo.ByteSizeInput, (uint)onBoardIo.BitSizeInput);
                     if (InputImage.Allocate(entry, Preferred(onBoardIo.InputStartAdress), false))
                         onBoardIo.InputStartAdress = (int)entry.StartAdress;
                     else
@@ -256,7 +257,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.Bus
 
                 if (onBoardIo.ByteSizeOutput > 0)
                 {
-                    var entry = new VPAddressImageEntry(component, element, null, (uint)onBoardIo.ByteSizeOutput, (uint)onBoardIo.BitSizeOutput);
+                    var entry = new VPAddressImageEntry(component, element, ownerFieldbus, (uint)onBoardIo.ByteSizeOutput, (uint)onBoardIo.BitSizeOutput);
                     if (OutputImage.Allocate(entry, Preferred(onBoardIo.OutputStartAdress), false))
                         onBoardIo.OutputStartAdress = (int)entry.StartAdress;
                     else
