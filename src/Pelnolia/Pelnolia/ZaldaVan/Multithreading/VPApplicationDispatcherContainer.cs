@@ -170,6 +170,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction(Action action, DispatcherPriority priority)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action();
@@ -180,16 +181,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action();
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(priority, action);
+                    Application.Current.Dispatcher.Invoke(priority, (Action)(() => { invoked = true; action(); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action();
                 }
@@ -206,6 +208,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction<T>(Action<T> action, T param)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action(param);
@@ -216,16 +219,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action(param);
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, action, param);
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { invoked = true; action(param); }));
                 }
             }
             catch(Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action(param);
                 }
@@ -242,6 +246,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction<TP1, TP2>(Action<TP1, TP2> action, TP1 p1, TP2 p2)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action(p1, p2);
@@ -252,16 +257,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action(p1, p2);
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, action, p1, p2);
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { invoked = true; action(p1, p2); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action(p1, p2);
                 }
@@ -278,6 +284,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction<TP1, TP2, TP3>(Action<TP1, TP2, TP3> action, TP1 p1, TP2 p2, TP3 p3)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action(p1, p2, p3);
@@ -288,16 +295,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action(p1, p2, p3);
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, action, p1, p2, p3);
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { invoked = true; action(p1, p2, p3); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action(p1, p2, p3);
                 }
@@ -314,6 +322,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction<TP1, TP2, TP3, TP4>(Action<TP1, TP2, TP3, TP4> action, TP1 p1, TP2 p2, TP3 p3, TP4 p4)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action(p1, p2, p3, p4);
@@ -324,16 +333,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action(p1, p2, p3, p4);
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, action, p1, p2, p3, p4);
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { invoked = true; action(p1, p2, p3, p4); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action(p1, p2, p3, p4);
                 }
@@ -350,6 +360,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction<TP1, TP2, TP3, TP4, TP5>(Action<TP1, TP2, TP3, TP4, TP5> action, TP1 p1, TP2 p2, TP3 p3, TP4 p4, TP5 p5)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action(p1, p2, p3, p4, p5);
@@ -360,16 +371,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action(p1, p2, p3, p4, p5);
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, action, p1, p2, p3, p4, p5);
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { invoked = true; action(p1, p2, p3, p4, p5); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action(p1, p2, p3, p4, p5);
                 }
@@ -386,6 +398,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction<TP1, TP2, TP3, TP4, TP5, TP6>(Action<TP1, TP2, TP3, TP4, TP5, TP6> action, TP1 p1, TP2 p2, TP3 p3, TP4 p4, TP5 p5, TP6 p6)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action(p1, p2, p3, p4, p5, p6);
@@ -396,16 +409,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action(p1, p2, p3, p4, p5, p6);
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, action, p1, p2, p3, p4, p5, p6);
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { invoked = true; action(p1, p2, p3, p4, p5, p6); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action(p1, p2, p3, p4, p5, p6);
                 }
@@ -422,6 +436,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="action"></param>
         public static void BackgroundAction<TP1, TP2, TP3, TP4, TP5, TP6, TP7>(Action<TP1, TP2, TP3, TP4, TP5, TP6, TP7> action, TP1 p1, TP2 p2, TP3 p3, TP4 p4, TP5 p5, TP6 p6, TP7 p7)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 action(p1, p2, p3, p4, p5, p6, p7);
@@ -432,16 +447,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     action(p1, p2, p3, p4, p5, p6, p7);
                 }
                 else
                 {
-                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, action, p1, p2, p3, p4, p5, p6, p7);
+                    Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Action)(() => { invoked = true; action(p1, p2, p3, p4, p5, p6, p7); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     action(p1, p2, p3, p4, p5, p6, p7);
                 }
@@ -458,6 +474,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="func"></param>
         public static TR BackgroundFunc<TR>(Func<TR> func)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 return func();
@@ -467,16 +484,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     return func();
                 }
                 else
                 {
-                    return (TR)Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, func);
+                    return (TR)Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Func<TR>)(() => { invoked = true; return func(); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     return func();
                 }
@@ -493,6 +511,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="func"></param>
         public static TR BackgroundFunc<TP1, TR>(Func<TP1, TR> func, TP1 p1)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 return func(p1);
@@ -502,16 +521,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     return func(p1);
                 }
                 else
                 {
-                    return (TR)Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, func, p1);
+                    return (TR)Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Func<TR>)(() => { invoked = true; return func(p1); }));
                 }
             }
             catch(Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     return func(p1);
                 }
@@ -528,6 +548,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
         /// <param name="func"></param>
         public static TR BackgroundFunc<TP1, TP2, TR>(Func<TP1, TP2, TR> func, TP1 p1, TP2 p2)
         {
+            bool invoked = false;
             if (Application.Current == null)
             {
                 return func(p1, p2);
@@ -537,16 +558,17 @@ namespace Pelnolia.ZaldaVan.VPManagement
             {
                 if (Application.Current.Dispatcher.CheckAccess())
                 {
+                    invoked = true;
                     return func(p1, p2);
                 }
                 else
                 {
-                    return (TR)Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, func, p1, p2);
+                    return (TR)Application.Current.Dispatcher.Invoke(DispatcherPriority.Background, (Func<TR>)(() => { invoked = true; return func(p1, p2); }));
                 }
             }
             catch (Exception)
             {
-                if (Thread.CurrentThread.IsBackground == false)
+                if (invoked == false && Thread.CurrentThread.IsBackground == false)
                 {
                     return func(p1, p2);
                 }
