@@ -235,7 +235,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement
         public bool TestName(IVPProject source, string newProjectName)
         {
             // название проекта не должно совпадать с другими проектами
-            return Projects.FirstOrDefault(prj => !Equals(prj, source) && prj.ItemData.Configurations.Name.ToUpper() == source.ItemData.Configurations.Name.ToUpper()) == null;
+            return Projects.FirstOrDefault(prj => !Equals(prj, source) && prj.ItemData.Configurations.Name.ToUpper() == newProjectName.ToUpper()) == null;
         }
 
         public void CreateNewProject(string projectName)
