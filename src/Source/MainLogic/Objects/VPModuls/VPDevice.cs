@@ -629,7 +629,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                         if (rackItem == null)
                             break;
                         var copiedData = VPBindingManager.Instance.Clipboard.GetCopyPasteWrapper();
-                        if (copiedData == null || copiedData.CatalogFilterId != ComponentFilter.FirstOrDefault() ||
+                        if (copiedData == null || copiedData.CatalogFilterId != (ComponentFilter ?? new Guid[0]).FirstOrDefault() ||
                             copiedData.FieldbusType != VPComponentCopyPasteWrapper.RetrieveFieldbusType(this))
                             break;
                         e.CanExecute = TestAddItems(copiedData.ItemDatas.ToList(), rackItem);
