@@ -261,7 +261,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPComponents
             
             if (_items.Count > endIndex)
             {
-                for (int i = endIndex; i < _items.Count; i = endIndex + 1)
+                for (int i = startIndex; i < _items.Count; )
                 {
                     _items.RemoveAt(i);
                 }
