@@ -410,7 +410,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls
                     if (cp != null)
                     {
                         // get interface
-                        IVPElement element = cp.Elements.Single(item => item is IVPElementCpEthernet);
+                        IVPElement element = cp.Elements.FirstOrDefault(item => item is IVPElementCpEthernet);
                         IVPElementCpEthernet ethernetInterface = element as IVPElementCpEthernet;
                         if (ethernetInterface == null)
                         {
