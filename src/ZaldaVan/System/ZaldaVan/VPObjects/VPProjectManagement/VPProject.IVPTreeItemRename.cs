@@ -26,6 +26,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement {
                 if (projectSolution != null && ItemUI != null) {
                     if (projectSolution.TestName(this, newName) == false) {
                         this.SetObjectSaveFailed(new ZaldaVanException(this, "::Rename", ZaldaVanLanguageManager.Instance.GetText((int) EVPMessageTextIds.FailedRenameProject)));
+                        return false;
                     }
                     projectSolution.ItemData.Configurations.Name = newName;
                     projectSolution.ItemData.Data.SetValue("description", newName);
