@@ -408,10 +408,11 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement {
         /// <returns>Das Object der Baugruppe oder im Fehlerfall null</returns>
         public IVPItem[] AddItem(IVPItemDataObject[] dataObjects, string name, IVPElement masterElement = null, int index = -1) {
             VPDevice newDevice = null;
+            IVPItem[] newDevices = null;
             try {
                 VPBindingManager.Instance.ModelViewManager.CommandManager.IsCommandNotificationSuspended = true;
 
-                var newDevices = new IVPItem[dataObjects.Length];
+                newDevices = new IVPItem[dataObjects.Length];
 
                 NotificateStatusMessage(ZaldaVanLanguageManager.Instance.GetText((int) EVPMessageTextIds.InsertDevice), EVPErrorTypes.Info);
 
@@ -478,13 +479,17 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement {
                 }
                 return newDevices;
             } finally {
-                if (newDevice != null) {
-                    newDevice.SendMessageToAllSubItems((uint) EVPMessages.ProjectItemNewCreated);
+                if (newDevices != null) {
+                    foreach (var addedDevice in newDevices.OfType<VPDevice>()) {
+                        addedDevice.SendMessageToAllSubItems((uint) EVPMessages.ProjectItemNewCreated);
+                    }
                 }
                 VPBindingManager.Instance.ModelViewManager.CommandManager.IsCommandNotificationSuspended = false;
 
-                if (newDevice != null) {
-                    newDevice.SendMessageToAllSubItems((uint) EVPMessages.ProjectItemInitFinished);
+                if (newDevices != null) {
+                    foreach (var addedDevice in newDevices.OfType<VPDevice>()) {
+                        addedDevice.SendMessageToAllSubItems((uint) EVPMessages.ProjectItemInitFinished);
+                    }
                 }
                 HideProgress();
             }
