@@ -2,6 +2,7 @@ using System;
 using System.Xml.Linq;
 using Pelnolia.ZaldaVan.VPException;
 using System.Runtime.InteropServices;
+using System.Globalization;
 
 namespace Pelnolia.ZaldaVan.VPFunctions.Xml
 {
@@ -93,7 +94,7 @@ namespace Pelnolia.ZaldaVan.VPFunctions.Xml
         {
             double retVal;
 
-            if (null != attribut && double.TryParse(attribut.Value, out retVal))
+            if (null != attribut && double.TryParse(attribut.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out retVal))
             {
                 return retVal;
             }
