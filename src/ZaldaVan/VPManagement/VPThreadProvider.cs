@@ -333,6 +333,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             return default;
@@ -348,6 +349,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -361,6 +363,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
             }
             catch (Exception)
             {
+                throw;
             }
             return default;
         }
@@ -375,6 +378,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
             }
             catch (Exception)
             {
+                throw;
             }
             return default;
         }
