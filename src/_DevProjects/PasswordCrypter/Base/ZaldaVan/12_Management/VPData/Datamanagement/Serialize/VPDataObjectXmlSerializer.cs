@@ -95,6 +95,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
         {
             if (CheckDirectory())
             {
+                Directory.CreateDirectory(FileFullName);
                 XmlData.Save(FileFullName + string.Format(@"\{0}", FileName));
             }
         }
@@ -118,7 +119,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
                     return;
                 }
             }
-            XmlData.Save(FileFullName);
+            (source ?? XmlData).Save(FileFullName);
         }
 
         /// <summary>
@@ -191,8 +192,11 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
                 }
             }
 
-            var newReader = xNew.CreateReader();
-            XmlData = XElement.Load(newReader);
+            if (xNew.Root != null)
+            {
+                var newReader = xNew.CreateReader();
+                XmlData = XElement.Load(newReader);
+            }
             return xNew;
         }
 
