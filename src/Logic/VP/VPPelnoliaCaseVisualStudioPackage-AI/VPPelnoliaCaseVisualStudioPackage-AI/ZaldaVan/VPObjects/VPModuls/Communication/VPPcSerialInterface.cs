@@ -98,7 +98,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPModuls.Communication
         public override void LoadData(XElement xElement)
         {
             base.LoadData(xElement);
-            if (xElement.Attribute("comPort") == null)
+            if (xElement == null || xElement.Attribute("comPort") == null)
                 return;
 
             var baudrate = xElement.Attribute("comBaudrate") != null ? xElement.Attribute("comBaudrate").Value : null;
