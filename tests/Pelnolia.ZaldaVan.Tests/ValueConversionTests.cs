@@ -43,6 +43,23 @@ namespace Pelnolia.ZaldaVan.Tests
             Assert.Equal("0x00015180", MakeSqlBinaryStream(ConvertToBinary(content).ToArray()));
         }
 
+        [Fact]
+        public void ContentValue_OfAnUnsignedType_IsCreatedFromAnInt_AndReadAsAnEnum()
+        {
+            var content = VPContentValueFactory.Instance.CreateContentValue(5, EVPValueType.DWORD);
+
+            Assert.Equal(5u, content.Value);
+            Assert.Equal(DayOfWeek.Friday, content.GetValueAsType<DayOfWeek>());
+        }
+
+        [Theory]
+        [InlineData("false", false)]
+        [InlineData("true", true)]
+        public void BitText_IsReadBackAsItsValue(string text, bool bit)
+        {
+            Assert.Equal(bit, ConvertTo(EVPValueType.BIT, ConvertStringToBinary(EVPValueType.BIT, text).ToArray()));
+        }
+
         [Theory]
         [InlineData(EVPValueType.INT16, "-2", "0xFFFE")]
         [InlineData(EVPValueType.FLOAT, "-1.5", "0xBFC00000")]
