@@ -452,7 +452,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
                             buffer[0] = 0x00;
                             buffer[2] = 0x00;
                         }
-                        string bitText = new UnicodeEncoding().GetString(buffer);
+                        string bitText = ConvertToString(buffer);
                         if (bitText == "false" || bitText == "0")
                             return false;
                         return BitConverter.ToBoolean(buffer, 0);
