@@ -52,6 +52,17 @@ namespace Pelnolia.ZaldaVan.Tests
             Assert.Equal(DayOfWeek.Friday, content.GetValueAsType<DayOfWeek>());
         }
 
+        [Fact]
+        public void ContentValue_SetToAText_TakesItsNumber_AndKeepsItsValueWhenTheTextIsNoNumber()
+        {
+            var content = VPContentValueFactory.Instance.CreateContentValue(5, EVPValueType.INT32);
+
+            content.Value = "12";
+            content.Value = "abc";
+
+            Assert.Equal(12, content.Value);
+        }
+
         [Theory]
         [InlineData("false", false)]
         [InlineData("true", true)]

@@ -100,7 +100,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
             {
             }
 
-            return default(TType);
+            return value == null ? default(TType) : Value;
         }
 
         /// <summary>
