@@ -305,6 +305,7 @@ namespace Pelnolia.ZaldaVan.VPManagement
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
