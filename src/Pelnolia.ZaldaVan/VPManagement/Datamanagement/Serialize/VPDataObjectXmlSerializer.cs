@@ -397,7 +397,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Datamanagement.Serialize
                         xAttribute.Add(new XAttribute("description_text", vAttribute.Value.GetValue("ressourcenDefaultText")));
                         xAttributes.Add(xAttribute);
                     }
-                    xDefinitions.Add(xAttributes);
+                    xDefinition.Add(xAttributes);
                 }
             }
             return xDefinitions;
