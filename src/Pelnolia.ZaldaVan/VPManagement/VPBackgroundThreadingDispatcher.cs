@@ -15,13 +15,13 @@ namespace Pelnolia.ZaldaVan.VPManagement
 
         public static void DoEvents()
         {
+            if ((Thread.CurrentThread.IsBackground == true) || RecursionProtection.Contains(Thread.CurrentThread))
+            {
+                return;
+            }
+
             try
             {
-                if ((Thread.CurrentThread.IsBackground == true) || RecursionProtection.Contains(Thread.CurrentThread))
-                {
-                    return;
-                }
-
                 RecursionProtection.Add(Thread.CurrentThread);
 
                 var now = DateTime.Now;
