@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement;
 using Pelnolia.ZaldaVan.VPManagement.Caching;
 using Pelnolia.ZaldaVan.VPManagement.DialogFactory;
+using Pelnolia.ZaldaVan.VPManagement.OutputManagement;
 using Pelnolia.ZaldaVan.VPTypes.Interfaces;
 using Xunit;
 
@@ -66,12 +69,24 @@ namespace Pelnolia.ZaldaVan.Tests
         }
 
         [Fact]
-        public async Task ThreadProvider_StartedTaskReturnsResult_DefaultWhenTheFunctionThrows()
+        public async Task ThreadProvider_StartedTaskReturnsResult_DefaultWhenTheFunctionThrows_FaultsWhenTheActionThrows()
         {
             var worker = new Worker();
 
             Assert.Equal(42, await worker.StartTask<int, int>(x => x * 2, 21));
             Assert.Equal(0, await worker.StartLongRunTask<int, int>(x => throw new InvalidOperationException(), 1));
+            await Assert.ThrowsAsync<InvalidOperationException>(() => worker.StartTask(new ThreadStart(() => throw new InvalidOperationException())));
+        }
+
+        [Fact]
+        public void Exception_ReadAsAnException_GivesTheInnerOrTheSetMessage()
+        {
+            Exception inner = new ZaldaVanException(this, "::Test", new InvalidOperationException("inner"));
+            var output = new ZaldaVanException(this, "::Test", 1u);
+            ((IVPOutputEntry)output).Message = "set";
+
+            Assert.Equal("inner", inner.Message);
+            Assert.Equal("set", ((Exception)output).Message);
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace Pelnolia.ZaldaVan.VPException
 
         }
 
-        public string Message
+        public override string Message
         {
             get
             {
@@ -78,6 +78,11 @@ namespace Pelnolia.ZaldaVan.VPException
                 }
                 return _message.Length > 0 ? _message : base.Message;
             }
+        }
+
+        string IVPMessageContentOwner.Message
+        {
+            get { return Message; }
             set { _message = value; }
         }
 
@@ -263,7 +268,7 @@ namespace Pelnolia.ZaldaVan.VPException
             Sender = null;
             Owner = string.Empty;
             OutputSourceCaption = string.Empty;
-            Message = string.Empty;
+            _message = string.Empty;
         }
     }
 }

@@ -86,7 +86,7 @@ namespace Pelnolia.ZaldaVan.VPException
             }
             if (InnerException != null && string.IsNullOrEmpty(Message))
             {
-                Message = InnerException.Message;
+                ((IVPMessageContentOwner)this).Message = InnerException.Message;
             }
         }
 
@@ -160,6 +160,18 @@ namespace Pelnolia.ZaldaVan.VPException
             set
             {
                 ErrorCode = value;
+            }
+        }
+
+        string IVPOutputEntry.Message
+        {
+            get
+            {
+                return Message;
+            }
+            set
+            {
+                ((IVPMessageContentOwner)this).Message = value;
             }
         }
 

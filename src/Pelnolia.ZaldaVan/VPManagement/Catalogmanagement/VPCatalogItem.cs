@@ -177,7 +177,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Catalogmanagement
             {
                 accessor.AccessorException = accessor.AccessorException != null
                     ? new ZaldaVanException(this, "::CreateDataObject", exp.Message, accessor.AccessorException)
-                    : new ZaldaVanException(this, "::CreateDataObject", exp) { Message = exp.Message };
+                    : new ZaldaVanException(this, "::CreateDataObject", exp.Message, exp);
                 return null;
             }
         }

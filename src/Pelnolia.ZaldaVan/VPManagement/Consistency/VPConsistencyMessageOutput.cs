@@ -147,7 +147,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Consistency
             ConsistencyMessageType = EVPConsistencyMessageType.Valid;
             
             var message = Langloader.GetText(ErrorCode, string.Format(Langloader.GetText(100035026, "@Unbekannte Fehlernummer. {0}"), msgCode));
-            Message = message;
+            ((IVPMessageContentOwner)this).Message = message;
         }
 
         private void SetMessage(IList<string> msgBuffer)
@@ -155,7 +155,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Consistency
             if (msgBuffer == null || msgBuffer.Count <= 0)
                 return;
 
-            Message = msgBuffer[0];
+            ((IVPMessageContentOwner)this).Message = msgBuffer[0];
 
             var msgDetail = new StringBuilder();
             foreach (var msg in msgBuffer)

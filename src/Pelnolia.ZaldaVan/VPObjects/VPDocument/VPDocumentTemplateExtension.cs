@@ -62,7 +62,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPDocument
                 {
                     accessor.AccessorException = (accessor.AccessorException != null)
                                                      ? new ZaldaVanException(manager, "::GetDocumentFolderTemplate", ex.Message, accessor.AccessorException)
-                                                     : new ZaldaVanException(manager, "::GetDocumentFolderTemplate", ex) { Message = ex.Message };
+                                                     : new ZaldaVanException(manager, "::GetDocumentFolderTemplate", ex.Message, ex);
                 }
             }
 
@@ -114,7 +114,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPDocument
                 {
                     accessor.AccessorException = (accessor.AccessorException != null)
                                                      ? new ZaldaVanException(manager, "::GetSymbolTableTemplate", ex.Message, accessor.AccessorException)
-                                                     : new ZaldaVanException(manager, "::GetSymbolTableTemplate", ex) { Message = ex.Message };
+                                                     : new ZaldaVanException(manager, "::GetSymbolTableTemplate", ex.Message, ex);
                 }
             }
 

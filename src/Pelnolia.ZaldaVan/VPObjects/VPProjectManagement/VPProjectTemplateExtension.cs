@@ -48,7 +48,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement
         if (accessor != null)
           accessor.AccessorException = accessor.AccessorException != null
             ? new ZaldaVanException(manager, "::GetProjectTemplate", exp.Message, accessor.AccessorException)
-            : new ZaldaVanException(manager, "::GetProjectTemplate", exp) { Message = exp.Message };
+            : new ZaldaVanException(manager, "::GetProjectTemplate", exp.Message, exp);
       }
       return null;
     }
@@ -86,7 +86,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPProjectManagement
         if (accessor != null)
           accessor.AccessorException = accessor.AccessorException != null
             ? new ZaldaVanException(manager, "::GetSymbolTableTemplate", exp.Message, accessor.AccessorException)
-            : new ZaldaVanException(manager, "::GetSymbolTableTemplate", exp) { Message = exp.Message };
+            : new ZaldaVanException(manager, "::GetSymbolTableTemplate", exp.Message, exp);
       }
 
       return symbItem;
