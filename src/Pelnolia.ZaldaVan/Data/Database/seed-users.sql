@@ -18,11 +18,13 @@ INSERT INTO usermgm_user (id, guid, name, full_name, profile_link, security_link
     (1, md5('user/1')::uuid, 'admin', 'Administrator', 1, 1)
 ON CONFLICT (id) DO NOTHING;
 
--- The password of admin is "admin". A password is stored as the SHA-256 hash of the UTF-8 text <user guid><password>
--- (VPUserManagement).
+-- The password of admin is "admin". A password is stored as a 16-byte random salt followed by the PBKDF2 key
+-- (HMAC-SHA-256, 100000 iterations, 32 bytes) of its UTF-8 text with that salt (VPUserManagement); the older seed's
+-- SHA-256 hash of <user guid><password> is replaced.
 INSERT INTO usermgm_password (id, user_link, password) VALUES
-    (1, 1, sha256(convert_to(md5('user/1')::uuid::text || 'admin', 'UTF8')))
-ON CONFLICT (id) DO NOTHING;
+    (1, 1, '\x4a44cc9d4fc2e6df36a98dda528316ff96eaa9da79a16b065467d151155ade18dd970e60598e0d5adba12db0ad24be2c')
+ON CONFLICT (id) DO UPDATE SET password = EXCLUDED.password
+    WHERE usermgm_password.password = sha256(convert_to(md5('user/1')::uuid::text || 'admin', 'UTF8'));
 UPDATE usermgm_user SET password_link = 1 WHERE id = 1 AND password_link = 0;
 
 -- New rows get ids from 100 on.

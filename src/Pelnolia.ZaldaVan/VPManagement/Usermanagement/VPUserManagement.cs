@@ -5,7 +5,6 @@ using System.Data.Linq;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
-using System.Text;
 using Pelnolia.ZaldaVan.VPException;
 using Pelnolia.ZaldaVan.VPManagement.Datamanagement.Interface;
 using Pelnolia.ZaldaVan.VPTypes.Enumeration;
@@ -16,7 +15,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Usermanagement
     /// <summary>
     /// The user management over the Usermanagement binding: the users with their passwords, the accounts
     /// (security roles and function profiles) and their rights, the login and the permission checks of the logged-in user.
-    /// A password is stored as the SHA-256 hash of the UTF-8 text "&lt;user guid&gt;&lt;password&gt;" (see seed-users.sql).
+    /// A password is stored as a random salt followed by its PBKDF2 key (see HashPassword and seed-users.sql).
     /// </summary>
     /// <example>
     /// VPBindingManager.Instance.UserManagement = new VPUserManagement(VPBindingManager.Instance.DataManagement);
@@ -28,6 +27,9 @@ namespace Pelnolia.ZaldaVan.VPManagement.Usermanagement
         #region Member
 
         private static readonly Type[] InstanceTypes = { typeof(VPUser), typeof(VPUserAccount), typeof(VPUserRule), typeof(VPUserDescription) };
+
+        private const int SaltSize = 16;
+        private const int HashIterations = 100000;
 
         private readonly IVPDataManagement _dataManagement;
 
@@ -194,7 +196,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Usermanagement
                 return false;
             if (user.PasswordExpire && user.PasswordExpirationDate <= DateTime.Now)
                 return false;
-            if (!stored.SequenceEqual(HashPassword(user.Id, password)))
+            if (!stored.SequenceEqual(HashPassword(password, stored.Take(SaltSize).ToArray())))
                 return false;
 
             CurrentUser = user;
@@ -206,10 +208,16 @@ namespace Pelnolia.ZaldaVan.VPManagement.Usermanagement
             return Login(GetUser(user), password);
         }
 
-        private static byte[] HashPassword(Guid userId, string password)
+        /// <summary>
+        /// The stored form of a password: its salt (<see cref="SaltSize"/> bytes, new and random without <paramref name="salt"/>)
+        /// followed by the PBKDF2 key (HMAC-SHA-256, <see cref="HashIterations"/> iterations, 32 bytes) of the password with that salt.
+        /// </summary>
+        private static byte[] HashPassword(string password, byte[] salt = null)
         {
-            using (var sha256 = SHA256.Create())
-                return sha256.ComputeHash(Encoding.UTF8.GetBytes(userId + (password ?? string.Empty)));
+            using (var pbkdf2 = salt == null
+                       ? new Rfc2898DeriveBytes(password ?? string.Empty, SaltSize, HashIterations, HashAlgorithmName.SHA256)
+                       : new Rfc2898DeriveBytes(password ?? string.Empty, salt, HashIterations, HashAlgorithmName.SHA256))
+                return pbkdf2.Salt.Concat(pbkdf2.GetBytes(32)).ToArray();
         }
 
         #endregion
@@ -237,7 +245,7 @@ namespace Pelnolia.ZaldaVan.VPManagement.Usermanagement
 
             if (user.Id == Guid.Empty)
                 user.Id = Guid.NewGuid();
-            var hash = HashPassword(user.Id, user.Password);
+            var hash = HashPassword(user.Password);
             var now = VPDataConvertFunction.GetUtcTimeStamp();
             var source = _accessor.DataSource;
             var isTransactionUsed = !source.IsTransactionUsed() && source.BeginTransaction();
