@@ -53,14 +53,19 @@ namespace Pelnolia.ZaldaVan.Tests
         }
 
         [Fact]
-        public void ContentValue_SetToAText_TakesItsNumber_AndKeepsItsValueWhenTheTextIsNoNumber()
+        public void ContentValue_SetToAText_TakesItsValue_AndKeepsTheOldWhenTheTextCantBeConverted()
         {
             var content = VPContentValueFactory.Instance.CreateContentValue(5, EVPValueType.INT32);
+            var guid = VPContentValueFactory.Instance.CreateContentValue(Guid.Empty);
+            var id = Guid.NewGuid();
 
             content.Value = "12";
             content.Value = "abc";
+            guid.Value = id.ToString();
+            guid.Value = "abc";
 
             Assert.Equal(12, content.Value);
+            Assert.Equal(id, guid.Value);
         }
 
         [Theory]

@@ -570,6 +570,7 @@ namespace Pelnolia.ZaldaVan.VPObjects.VPData.Values
                 {
                     return result;
                 }
+                return Value;
             }
             return Guid.Empty;
         }
